@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+
+namespace TELREVIK.iOS.Native.CoreImage
+{
+	public class CIVector : TELREVIK.iOS.Native.Foundation.NSObject
+	{
+		[DllImport ("__Internal")]
+		protected static extern string UP_CIVector_alloc_initWithString_(string className, string representation);
+		
+		static CIVector()
+		{
+			// Touching the flag runs the one-time native setup before the first native call.
+			if (TELREVIK.iOS.Native.Internals._CoreImageInit._initialized) {}
+		}
+		
+		public CIVector(string representation)
+		: base(TELREVIK.iOS.Native.Internals._IosBaseClass._newHelper)
+		{
+			// A null or empty reply leaves _uuid null.
+			string __ret = UP_CIVector_alloc_initWithString_("CIVector", representation);
+			if(__ret != null && __ret.Length>0)
+			{
+				_Init("CIVector", __ret);
+			} else 
+			{
+				_uuid = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,187 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Controls backdrop image, sized per device at start and shown only in free flight.
+/// </summary>
+[Serializable]
+public class GUI_Controls_background : MonoBehaviour
+{
+    public Texture2D tex;
+
+    public virtual void Start()
+    {
+        int iPadReduce;
+        Rect bc;
+        int iPadReduceY;
+        Rect bd;
+        int iPad4Reduce;
+        Rect be;
+        int iPad4ReduceY;
+        Rect bf;
+        int iPhoneRetinaReduce;
+        Rect bi;
+        int iPhoneRetinaReduceY;
+        Rect bj;
+        int iPhone5Reduce;
+        Rect bk;
+        int iPhone5ReduceY;
+        Rect bl;
+        int iPhone6Reduce;
+        Rect bm;
+        int iPhone6ReduceY;
+        Rect bn;
+        int iPhone6plusReduce;
+        Rect bo;
+        int iPhone6plusReduceY;
+        Rect bp;
+        // Screens wider than 2000 get the 1024 size whatever their generation, so this test must
+        // come first. Each inset sets x and y to minus half the size, centring the image on the
+        // object: a width of 1024 starts at -512.
+        if ((Screen.width > 2000) || (iPhoneSettings.generation == iPhoneGeneration.iPad3Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPad4Gen))
+        {
+            iPadReduce = -512;
+            // Rect is a struct, so each field is changed on a copy and written back. Each step
+            // rereads pixelInset, so earlier writes persist.
+            bc = guiTexture.pixelInset;
+            float dc;
+            bc.x = dc = iPadReduce;
+            Rect bq;
+            guiTexture.pixelInset = bq = bc;
+            iPadReduceY = -512;
+            bd = guiTexture.pixelInset;
+            float z;
+            bd.y = z = iPadReduceY;
+            Rect br;
+            guiTexture.pixelInset = br = bd;
+            iPad4Reduce = 1024;
+            be = guiTexture.pixelInset;
+            float e;
+            be.width = e = iPad4Reduce;
+            Rect bs;
+            guiTexture.pixelInset = bs = be;
+            iPad4ReduceY = 1024;
+            bf = guiTexture.pixelInset;
+            float s;
+            bf.height = s = iPad4ReduceY;
+            Rect bt;
+            guiTexture.pixelInset = bt = bf;
+        }
+        else
+        {
+            // The iPad 2 and the first iPad mini get the 512 square.
+            if ((iPhoneSettings.generation == iPhoneGeneration.iPad2Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPadMini1Gen))
+            {
+                iPhoneRetinaReduce = -256;
+                bi = guiTexture.pixelInset;
+                float dd;
+                bi.x = dd = iPhoneRetinaReduce;
+                Rect bv;
+                guiTexture.pixelInset = bv = bi;
+                iPhoneRetinaReduceY = -256;
+                bj = guiTexture.pixelInset;
+                float y;
+                bj.y = y = iPhoneRetinaReduceY;
+                Rect bw;
+                guiTexture.pixelInset = bw = bj;
+                iPhone5Reduce = 512;
+                bk = guiTexture.pixelInset;
+                float o;
+                bk.width = o = iPhone5Reduce;
+                Rect bx;
+                guiTexture.pixelInset = bx = bk;
+                iPhone5ReduceY = 512;
+                bl = guiTexture.pixelInset;
+                float dj;
+                bl.height = dj = iPhone5ReduceY;
+                Rect by;
+                guiTexture.pixelInset = by = bl;
+            }
+            else
+            {
+                // The 1136 and 960 branches both give a 512 square centred at -256.
+                if ((iPhoneSettings.generation == iPhoneGeneration.iPhone5) || (Screen.width == 1136))
+                {
+                    iPhone5Reduce = -256;
+                    bm = guiTexture.pixelInset;
+                    float dk;
+                    bm.x = dk = iPhone5Reduce;
+                    Rect bz;
+                    guiTexture.pixelInset = bz = bm;
+                    iPhoneRetinaReduce = -256;
+                    bi = guiTexture.pixelInset;
+                    float du;
+                    bi.y = du = iPhoneRetinaReduce;
+                    Rect ca;
+                    guiTexture.pixelInset = ca = bi;
+                    iPhone6Reduce = 512;
+                    bn = guiTexture.pixelInset;
+                    float dl;
+                    bn.width = dl = iPhone6Reduce;
+                    Rect cb;
+                    guiTexture.pixelInset = cb = bn;
+                    iPhone6ReduceY = 512;
+                    bl = guiTexture.pixelInset;
+                    float eo;
+                    bl.height = eo = iPhone6ReduceY;
+                    Rect cc;
+                    guiTexture.pixelInset = cc = bl;
+                }
+                else
+                {
+                    // A device that matches none of these keeps the inset set in the editor.
+                    if ((iPhoneSettings.generation == iPhoneGeneration.iPhone4) || (iPhoneSettings.generation == iPhoneGeneration.iPhone4S) || (iPhoneSettings.generation == iPhoneGeneration.iPodTouch4Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPodTouch5Gen) || (Screen.width == 960))
+                    {
+                        iPhone6Reduce = -256;
+                        bm = guiTexture.pixelInset;
+                        float dm;
+                        bm.x = dm = iPhone6Reduce;
+                        Rect cd;
+                        guiTexture.pixelInset = cd = bm;
+                        iPhone6ReduceY = -256;
+                        bl = guiTexture.pixelInset;
+                        float dn;
+                        bl.y = dn = iPhone6ReduceY;
+                        Rect ce;
+                        guiTexture.pixelInset = ce = bl;
+                        iPhone6plusReduce = 512;
+                        bo = guiTexture.pixelInset;
+                        float dv;
+                        bo.width = dv = iPhone6plusReduce;
+                        Rect cf;
+                        guiTexture.pixelInset = cf = bo;
+                        iPhone6plusReduceY = 512;
+                        bp = guiTexture.pixelInset;
+                        float dw;
+                        bp.height = dw = iPhone6plusReduceY;
+                        Rect cg;
+                        guiTexture.pixelInset = cg = bp;
+                    }
+                }
+            }
+        }
+        // The texture is assigned only after sizing, and stays hidden until Update sees free
+        // flight.
+        guiTexture.texture = tex;
+        guiTexture.enabled = false;
+    }
+
+    public virtual void Update()
+    {
+        bool bTrue;
+        bTrue = true;
+        // This is checked every frame, so the backdrop follows freeflight both on and off.
+        if (ControlsInfo.freeflight == bTrue)
+        {
+            guiTexture.enabled = true;
+        }
+        else
+        {
+            guiTexture.enabled = false;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,304 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Heading frame for the FLIR view, placed per device at start and shown only while inFlir is set.
+/// </summary>
+[Serializable]
+public class GUI_FLIR_heading_frame : MonoBehaviour
+{
+
+    public virtual void Start()
+    {
+        float iPadReduce;
+        Rect bu;
+        float iPadReduceY;
+        Rect bv;
+        float iPadReduceW;
+        Rect bw;
+        float iPadReduceH;
+        Rect bx;
+        int iPadStockReduce;
+        Rect by;
+        int iPadStockReduceY;
+        Rect bz;
+        int iPadStockReduceW;
+        Rect ca;
+        int iPadStockReduceH;
+        Rect cb;
+        float iPhone6plusReduce;
+        Rect cc;
+        float iPhone6plusReduceY;
+        Rect cd;
+        float iPhone6plusReduceW;
+        Rect ce;
+        float iPhone6plusReduceH;
+        Rect cf;
+        float iPhone6Reduce;
+        Rect cg;
+        float iPhone6ReduceY;
+        Rect ch;
+        float iPhone6ReduceW;
+        Rect ci;
+        float iPhone6ReduceH;
+        Rect cj;
+        float iPhoneRetinaStockReduce;
+        Rect ck;
+        float iPhoneRetinaStockReduceY;
+        Rect cl;
+        float iPhoneRetinaStockReduceW;
+        Rect cm;
+        float iPhoneRetinaStockReduceH;
+        Rect cn;
+        int iPhoneRetinaReduce;
+        Rect co;
+        int iPhoneRetinaReduceY;
+        Rect cp;
+        int iPhoneRetinaReduceW;
+        Rect cq;
+        int iPhoneRetinaReduceH;
+        Rect cr;
+        // Screens wider than 2000 take this branch first, whatever their generation. In every
+        // branch the height is 0.35 of the width, and x is minus half the width, centring the
+        // frame horizontally: a width of 533.6 gives x -266.8 and height 186.76.
+        if ((Screen.width > 2000) || (iPhoneSettings.generation == iPhoneGeneration.iPad3Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPad4Gen))
+        {
+            // On a 2732-wide screen the width is about 0.1953 of the screen (2732 × 0.1953 ≈
+            // 533.6). The 400 below is the same share of 2048.
+            if (Screen.width == 2732)
+            {
+                iPadReduce = -266.8f;
+                // Rect is a struct, so each field is set on a copy and written back.
+                bu = guiTexture.pixelInset;
+                float fj;
+                bu.x = fj = iPadReduce;
+                Rect dr;
+                guiTexture.pixelInset = dr = bu;
+                // Here y is 4.786 frame heights below the anchor: 186.76 × 4.786 ≈ 893.78, and a
+                // height of 140 gives 670.
+                iPadReduceY = -893.78f;
+                bv = guiTexture.pixelInset;
+                float bnu;
+                bv.y = bnu = iPadReduceY;
+                Rect ds;
+                guiTexture.pixelInset = ds = bv;
+                iPadReduceW = 533.6f;
+                bw = guiTexture.pixelInset;
+                float bne;
+                bw.width = bne = iPadReduceW;
+                Rect dt;
+                guiTexture.pixelInset = dt = bw;
+                iPadReduceH = 186.76f;
+                bx = guiTexture.pixelInset;
+                float bnv;
+                bx.height = bnv = iPadReduceH;
+                Rect du;
+                guiTexture.pixelInset = du = bx;
+            }
+            else
+            {
+                iPadStockReduce = -200;
+                by = guiTexture.pixelInset;
+                float bnw;
+                by.x = bnw = iPadStockReduce;
+                Rect dv;
+                guiTexture.pixelInset = dv = by;
+                iPadStockReduceY = -670;
+                bz = guiTexture.pixelInset;
+                float bnx;
+                bz.y = bnx = iPadStockReduceY;
+                Rect dw;
+                guiTexture.pixelInset = dw = bz;
+                iPadStockReduceW = 400;
+                ca = guiTexture.pixelInset;
+                float bny;
+                ca.width = bny = iPadStockReduceW;
+                Rect dx;
+                guiTexture.pixelInset = dx = ca;
+                iPadStockReduceH = 140;
+                cb = guiTexture.pixelInset;
+                float bnz;
+                cb.height = bnz = iPadStockReduceH;
+                Rect dy;
+                guiTexture.pixelInset = dy = cb;
+            }
+        }
+        else
+        {
+            // Width 338 is about 0.176 of 1920. The y offset is 4.143 heights: 118.3 × 4.143 ≈
+            // 490.1.
+            if ((iPhoneSettings.generation == iPhoneGeneration.iPhone6Plus) || (Screen.width == 1920))
+            {
+                iPhone6plusReduce = -169f;
+                cc = guiTexture.pixelInset;
+                float bdb;
+                cc.x = bdb = iPhone6plusReduce;
+                Rect dz;
+                guiTexture.pixelInset = dz = cc;
+                iPhone6plusReduceY = -490.1f;
+                cd = guiTexture.pixelInset;
+                float bdc;
+                cd.y = bdc = iPhone6plusReduceY;
+                Rect ea;
+                guiTexture.pixelInset = ea = cd;
+                iPhone6plusReduceW = 338f;
+                ce = guiTexture.pixelInset;
+                float bdd;
+                ce.width = bdd = iPhone6plusReduceW;
+                Rect eb;
+                guiTexture.pixelInset = eb = ce;
+                iPhone6plusReduceH = 118.3f;
+                cf = guiTexture.pixelInset;
+                float bde;
+                cf.height = bde = iPhone6plusReduceH;
+                Rect ec;
+                guiTexture.pixelInset = ec = cf;
+            }
+            else
+            {
+                // This uses the same proportions at 1334 wide: 234 × 81.9, with y at -339.3.
+                if ((iPhoneSettings.generation == iPhoneGeneration.iPhone6) || (Screen.width == 1334))
+                {
+                    iPhone6Reduce = -117f;
+                    cg = guiTexture.pixelInset;
+                    float bdf;
+                    cg.x = bdf = iPhone6Reduce;
+                    Rect ed;
+                    guiTexture.pixelInset = ed = cg;
+                    iPhone6ReduceY = -339.3f;
+                    ch = guiTexture.pixelInset;
+                    float bdg;
+                    ch.y = bdg = iPhone6ReduceY;
+                    Rect ee;
+                    guiTexture.pixelInset = ee = ch;
+                    iPhone6ReduceW = 234f;
+                    ci = guiTexture.pixelInset;
+                    float bdh;
+                    ci.width = bdh = iPhone6ReduceW;
+                    Rect ef;
+                    guiTexture.pixelInset = ef = ci;
+                    iPhone6ReduceH = 81.9f;
+                    cj = guiTexture.pixelInset;
+                    float bdi;
+                    cj.height = bdi = iPhone6ReduceH;
+                    Rect eg;
+                    guiTexture.pixelInset = eg = cj;
+                }
+                else
+                {
+                    // This is half the 400 × 140 size, with y at -335 to keep the 4.786 ratio.
+                    if ((iPhoneSettings.generation == iPhoneGeneration.iPad2Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPadMini1Gen))
+                    {
+                        iPhoneRetinaStockReduce = -100;
+                        ck = guiTexture.pixelInset;
+                        float bdj;
+                        ck.x = bdj = iPhoneRetinaStockReduce;
+                        Rect eh;
+                        guiTexture.pixelInset = eh = ck;
+                        iPhoneRetinaStockReduceY = -335;
+                        cl = guiTexture.pixelInset;
+                        float bdk;
+                        cl.y = bdk = iPhoneRetinaStockReduceY;
+                        Rect ei;
+                        guiTexture.pixelInset = ei = cl;
+                        iPhoneRetinaStockReduceW = 200;
+                        cm = guiTexture.pixelInset;
+                        float bdl;
+                        cm.width = bdl = iPhoneRetinaStockReduceW;
+                        Rect ej;
+                        guiTexture.pixelInset = ej = cm;
+                        iPhoneRetinaStockReduceH = 70;
+                        cn = guiTexture.pixelInset;
+                        float bdm;
+                        cn.height = bdm = iPhoneRetinaStockReduceH;
+                        Rect ek;
+                        guiTexture.pixelInset = ek = cn;
+                    }
+                    else
+                    {
+                        // The 1136 and 960 screens share 200 × 70 but use the 4.143 ratio, giving
+                        // y -290.
+                        if ((iPhoneSettings.generation == iPhoneGeneration.iPhone5) || (Screen.width == 1136))
+                        {
+                            iPhoneRetinaReduce = -100;
+                            co = guiTexture.pixelInset;
+                            float bdn;
+                            co.x = bdn = iPhoneRetinaReduce;
+                            Rect el;
+                            guiTexture.pixelInset = el = co;
+                            iPhoneRetinaReduceY = -290;
+                            cp = guiTexture.pixelInset;
+                            float bdo;
+                            cp.y = bdo = iPhoneRetinaReduceY;
+                            Rect em;
+                            guiTexture.pixelInset = em = cp;
+                            iPhoneRetinaReduceW = 200;
+                            cq = guiTexture.pixelInset;
+                            float bdp;
+                            cq.width = bdp = iPhoneRetinaReduceW;
+                            Rect en;
+                            guiTexture.pixelInset = en = cq;
+                            iPhoneRetinaReduceH = 70;
+                            cr = guiTexture.pixelInset;
+                            float bdq;
+                            cr.height = bdq = iPhoneRetinaReduceH;
+                            Rect eo;
+                            guiTexture.pixelInset = eo = cr;
+                        }
+                        else
+                        {
+                            // A device that matches none of these keeps the inset set in the
+                            // editor.
+                            if ((iPhoneSettings.generation == iPhoneGeneration.iPhone4) || (iPhoneSettings.generation == iPhoneGeneration.iPhone4S) || (iPhoneSettings.generation == iPhoneGeneration.iPodTouch4Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPodTouch5Gen) || (Screen.width == 960))
+                            {
+                                iPhoneRetinaStockReduce = -100;
+                                ck = guiTexture.pixelInset;
+                                float bdr;
+                                ck.x = bdr = iPhoneRetinaStockReduce;
+                                Rect ep;
+                                guiTexture.pixelInset = ep = ck;
+                                iPhoneRetinaStockReduceY = -290;
+                                cl = guiTexture.pixelInset;
+                                float bds;
+                                cl.y = bds = iPhoneRetinaStockReduceY;
+                                Rect eq;
+                                guiTexture.pixelInset = eq = cl;
+                                iPhoneRetinaStockReduceW = 200;
+                                cm = guiTexture.pixelInset;
+                                float bdt;
+                                cm.width = bdt = iPhoneRetinaStockReduceW;
+                                Rect er;
+                                guiTexture.pixelInset = er = cm;
+                                iPhoneRetinaStockReduceH = 70;
+                                cn = guiTexture.pixelInset;
+                                float bdu;
+                                cn.height = bdu = iPhoneRetinaStockReduceH;
+                                Rect es;
+                                guiTexture.pixelInset = es = cn;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+        bool bTrue;
+        bTrue = true;
+        // This is checked every frame, so the frame hides as soon as inFlir clears.
+        if (Flir_script.inFlir == bTrue)
+        {
+            guiTexture.enabled = true;
+        }
+        else
+        {
+            guiTexture.enabled = false;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
