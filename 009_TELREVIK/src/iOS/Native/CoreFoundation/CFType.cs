@@ -23,6 +23,13 @@ namespace TELREVIK.iOS.Native.CoreFoundation
         {
         }
 
+        /// <summary>
+        /// Allocates nothing: such wrappers are handed their object by _ObjectCache.
+        /// </summary>
+        public CFType() : base(_newHelper)
+        {
+        }
+
         private CFType _referenced = null;
         private static Type[] s_constructorTypes = new Type[]
         {

@@ -26,6 +26,13 @@ namespace TELREVIK.iOS.Native.Foundation
         }
 
         /// <summary>
+        /// Allocates nothing: such wrappers are handed their object by _ObjectCache.
+        /// </summary>
+        public NSObject() : base(_newHelper)
+        {
+        }
+
+        /// <summary>
         /// True when native creation failed and _uuid was left null.
         /// </summary>
         public bool IsNil

@@ -1,0 +1,12 @@
+namespace Player
+{
+	/// <summary>
+	/// The objects of the game's scene, with their scripts attached, as Unity loads them.
+	/// </summary>
+	public static class Scene
+	{
+		public static void Build ()
+		{
+		}
+	}
+}
