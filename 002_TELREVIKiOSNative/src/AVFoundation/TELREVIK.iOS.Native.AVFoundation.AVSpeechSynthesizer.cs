@@ -8,7 +8,7 @@ namespace TELREVIK.iOS.Native.AVFoundation
     /// <summary>
     /// Wraps a native AVSpeechSynthesizer, which is addressed through its uuid.
     /// </summary>
-    public class AVSpeechSynthesizer : NSObject
+    public partial class AVSpeechSynthesizer : NSObject
     {
         private _AVSpeechSynthesizerDelegate _Delegate;
 
@@ -38,6 +38,10 @@ namespace TELREVIK.iOS.Native.AVFoundation
 
         public virtual AVSpeechSynthesizerDelegate Delegate
         {
+            get
+            {
+                return _ObjectCache._Create(typeof(AVSpeechSynthesizerDelegate), UP_AVSpeechSynthesizer_get_delegate(Uuid)) as AVSpeechSynthesizerDelegate;
+            }
             set
             {
                 // A null delegate is sent as an empty string.
