@@ -83,6 +83,25 @@ public class MFMailComposeViewController : UINavigationController {
     set { UP_MFMailComposeViewController_set_mailComposeDelegate(Uuid,value != null ? value.Uuid : ""); }
   }
 
+  /// <summary>
+  /// Invoked when the user has finished with the composer. Adding a handler makes the adapter the
+  /// native delegate again, in place of one assigned through mailComposeDelegate.
+  /// </summary>
+  public event EventHandler<DidFinishEventArgs> DidFinish {
+    add {
+      if (_mailComposeDelegate == null) {
+        _mailComposeDelegate = new _MFMailComposeViewControllerDelegate();
+      }
+      mailComposeDelegate = _mailComposeDelegate;
+      _mailComposeDelegate._DidFinishHandlers += value;
+    }
+    remove {
+      if (_mailComposeDelegate != null) {
+        _mailComposeDelegate._DidFinishHandlers -= value;
+      }
+    }
+  }
+
   //--------------------------------------------------------------------------------------
   // Methods
   //--------------------------------------------------------------------------------------

@@ -93,6 +93,25 @@ public class MFMessageComposeViewController : UINavigationController {
     set { UP_MFMessageComposeViewController_set_messageComposeDelegate(Uuid,value != null ? value.Uuid : ""); }
   }
 
+  /// <summary>
+  /// Invoked when the user has finished with the composer. Adding a handler makes the adapter the
+  /// native delegate again, in place of one assigned through messageComposeDelegate.
+  /// </summary>
+  public event EventHandler<DidFinishEventArgs> DidFinish {
+    add {
+      if (_messageComposeDelegate == null) {
+        _messageComposeDelegate = new _MFMessageComposeViewControllerDelegate();
+      }
+      messageComposeDelegate = _messageComposeDelegate;
+      _messageComposeDelegate._DidFinishHandlers += value;
+    }
+    remove {
+      if (_messageComposeDelegate != null) {
+        _messageComposeDelegate._DidFinishHandlers -= value;
+      }
+    }
+  }
+
   public virtual object[] recipients {
     // The whole recipient array goes through _Serializer as one string.
     set { UP_MFMessageComposeViewController_set_recipients(Uuid,_Serializer._Serialize(value)); }

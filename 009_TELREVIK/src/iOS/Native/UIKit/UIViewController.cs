@@ -14,6 +14,12 @@ namespace TELREVIK.iOS.Native.UIKit{
 
         public UIViewController(_IosBaseClass._NewHelper helper) : base(helper){
         }
+
+        /// <summary>
+        /// Allocates nothing: such controllers are handed their object by _ObjectCache.
+        /// </summary>
+        protected UIViewController(){
+        }
     }
 
 }
