@@ -16,7 +16,6 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		Failed = 4
 	};
 	
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKDownload : NSObject {
 		
 		static SKDownload () {

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 namespace TELREVIK.iOS.Native.StoreKit {
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKMutablePayment : SKPayment {
 		static SKMutablePayment () {
 			if (_IAPInit._initialized == false) return;

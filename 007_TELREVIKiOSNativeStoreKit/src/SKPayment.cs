@@ -6,7 +6,6 @@ namespace TELREVIK.iOS.Native.StoreKit {
 	/// This is a read-only view of a payment. SKMutablePayment hides these members to add a
 	/// quantity setter.
 	/// </summary>
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKPayment : NSObject {
 		
 		static SKPayment () {

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Foundation;
 using TELREVIK.iOS.Native.Internals;
 namespace TELREVIK.iOS.Native.StoreKit {
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKPaymentQueue : NSObject {
 		
 		static SKPaymentQueue () {

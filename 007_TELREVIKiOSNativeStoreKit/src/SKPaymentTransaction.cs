@@ -15,7 +15,6 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		Failed = 2
 	};
 	
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKPaymentTransaction : NSObject {
 		
 		static SKPaymentTransaction () {

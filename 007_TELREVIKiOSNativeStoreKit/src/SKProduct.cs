@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Foundation;
 using TELREVIK.iOS.Native.Internals;
 namespace TELREVIK.iOS.Native.StoreKit {
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKProduct : NSObject {
 		
 		/// <summary>
@@ -15,7 +14,7 @@ namespace TELREVIK.iOS.Native.StoreKit {
 			get
 			{
 					NSNumberFormatter formatter = new NSNumberFormatter();
-					formatter.SetNumberStyle(NSNumberFormatterStyle.NSNumberFormatterCurrencyStyle);
+					formatter.SetNumberStyle(NSNumberFormatterStyle.Currency);
 					formatter.SetLocale(this.priceLocale);
 					// Casting decimal to double can round values that need more than about 15
 					// significant digits.

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 namespace TELREVIK.iOS.Native.StoreKit {
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKProductsResponse : TELREVIK.iOS.Native.Foundation.NSObject {
 		
 		static SKProductsResponse () {

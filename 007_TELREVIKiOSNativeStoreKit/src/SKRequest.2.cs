@@ -5,6 +5,9 @@ namespace TELREVIK.iOS.Native.StoreKit {
 	public partial class SKRequest : NSObject {
 
 		internal partial class _SKRequestDelegate : SKRequestDelegate {
+			internal EventHandler<DidFailEventArgs> _DidFailHandlers;
+			internal EventHandler<EventArgs> _DidFinishHandlers;
+			public _SKRequestDelegate () : base (_newHelper, "UP_SKRequestDelegate") {}
 			public override void DidFail (SKRequest request, NSError error) {
 				// Handlers run only if any are attached. The request is the sender, and the error
 				// travels in DidFailEventArgs.

@@ -10,7 +10,6 @@ namespace TELREVIK.iOS.Native.StoreKit {
 	/// Wraps the native store product page; each member forwards to the native object named by
 	/// Uuid.
 	/// </summary>
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKStoreProductViewController : UIViewController {
 		
 		public const string SKStoreProductParameterITunesItemIdentifier = "id";

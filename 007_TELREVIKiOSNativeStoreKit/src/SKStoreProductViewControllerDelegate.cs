@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using TELREVIK.iOS.Native.Internals;
 namespace TELREVIK.iOS.Native.StoreKit {
 	
-	[StructLayout (LayoutKind.Sequential)]
 	public class SKStoreProductViewControllerDelegate : _IosBaseDelegate {
 		
 		static SKStoreProductViewControllerDelegate () {
