@@ -229,6 +229,11 @@ char *Stub_fire(const char *h, const char *selector, const char *argsJson)
 			*c = '_';
 	cJSON *args = parse(argsJson);
 	picker_selected(selector, args);
+	size_t n = strlen(selector);
+	if (n > 12 && strcmp(selector + n - 12, "Notification") == 0) { /* posted by the object, args as userInfo */
+		notification_post(selector, h, args);
+		return NULL;
+	}
 	return handler_call(h, sel, args ? args : cJSON_CreateObject());
 }
 

@@ -14,5 +14,8 @@ namespace TELREVIK.iOS.Native.Foundation {
 			}
 		}
 
+		public NSCoder(_IosBaseClass._NewHelper helper) : base(helper) {
+		}
+
 	}
 }

@@ -48,7 +48,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		/// Forwards each native delegate callback to the matching handler field and does nothing
 		/// when that field is null.
 		/// </summary>
-		internal class _UIDocumentInteractionControllerDelegate : UIDocumentInteractionControllerDelegate {
+		internal partial class _UIDocumentInteractionControllerDelegate : UIDocumentInteractionControllerDelegate {
 			public override void DidEndSendingToApplication(
 				UIDocumentInteractionController controller,
 				string application
