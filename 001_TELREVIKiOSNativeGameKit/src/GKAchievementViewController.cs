@@ -7,7 +7,7 @@ namespace TELREVIK.iOS.Native.GameKit
 	/// <summary>
 	/// A standard, configured view controller for achievements.
 	/// </summary>
-	public class GKAchievementViewController : GKGameCenterViewController
+	public partial class GKAchievementViewController : GKGameCenterViewController
 	{
 		/// <summary>
 		/// Turns the abstract DidFinish into an event. The sender is the view controller and the

@@ -9,7 +9,7 @@ namespace TELREVIK.iOS.Native.GameKit
 	/// <summary>
 	/// A standard, configurable view controller for displaying GameKit interface elements to the player.
 	/// </summary>
-	public class GKGameCenterViewController : UINavigationController
+	public partial class GKGameCenterViewController : UINavigationController
 	{
 		/// <summary>
 		/// Turns the abstract DidFinish into an event. The sender is the controller and the args

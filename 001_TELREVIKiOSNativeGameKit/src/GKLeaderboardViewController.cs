@@ -7,7 +7,7 @@ namespace TELREVIK.iOS.Native.GameKit
 	/// <summary>
 	/// A standard, configured view controller for leaderboards.
 	/// </summary>
-	public class GKLeaderboardViewController : GKGameCenterViewController
+	public partial class GKLeaderboardViewController : GKGameCenterViewController
 	{
 		/// <summary>
 		/// Turns the abstract DidFinish into an event. The sender is the controller and the args

@@ -100,7 +100,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		/// <summary>
 		/// The match delegate to handle match events.
 		/// </summary>
-		internal class _GKMatchDelegate : GKMatchDelegate {
+		internal partial class _GKMatchDelegate : GKMatchDelegate {
 			/// <summary>
 			/// Each override raises its handlers with the match as sender and does nothing when
 			/// none are attached.

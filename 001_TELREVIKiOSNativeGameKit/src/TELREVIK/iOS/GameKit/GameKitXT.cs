@@ -1,0 +1,36 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.GameKit;
+
+namespace TELREVIK.iOS.GameKit
+{
+	/// <summary>
+	/// The game's short way to Game Center: reports and banners in one call each.
+	/// </summary>
+	public class GameKitXT : MonoBehaviour
+	{
+		/// <summary>
+		/// Reports the achievement's percent complete (0.0 - 100.0).
+		/// </summary>
+		public static void ReportAchievement(string achievementID, double percentComplete)
+		{
+			GKAchievement achievement = new GKAchievement(achievementID);
+			achievement.percentComplete = percentComplete;
+			achievement.ReportAchievement(null);
+		}
+		
+		/// <summary>
+		/// Reports a score to the leaderboard of that category.
+		/// </summary>
+		public static void ReportScore(string leaderboardID, long score)
+		{
+			GKScore s = new GKScore(leaderboardID);
+			s.value = score;
+			s.ReportScore(null);
+		}
+		
+		public static void ShowBanner(string title, string message)
+		{
+			GKNotificationBanner.ShowBanner(title, message, null);
+		}
+	}
+}
