@@ -61,6 +61,8 @@ namespace TELREVIK.iOS.Native.AddressBook {
 
 		#endregion // callbacks
 
+		public ABMultiValue( _IosBaseClass._NewHelper helper ) : base( helper ) { }
+
 		public CFType CopyValueAtIndex( int index )
 		{
 			// The index is forwarded without being checked here against GetCount, so valid indexes

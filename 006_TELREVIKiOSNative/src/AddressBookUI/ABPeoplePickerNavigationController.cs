@@ -13,7 +13,7 @@ namespace TELREVIK.iOS.Native.AddressBookUI {
 	/// Wraps the native contact picker. Selection and cancel events reach script code through
 	/// ABPeoplePickerNavigationControllerDelegate.
 	/// </summary>
-	public class ABPeoplePickerNavigationController : UINavigationController {
+	public partial class ABPeoplePickerNavigationController : UINavigationController {
 
 		private _ABPeoplePickerNavigationControllerDelegate _peoplePickerDelegate;
 

@@ -23,6 +23,14 @@ namespace TELREVIK.iOS.Native.EventKit
         {
         }
 
+        /// <summary>
+        /// Allocates nothing: such wrappers are handed their object by _ObjectCache.
+        /// </summary>
+        public EKObject()
+            : base( _IosBaseClass._newHelper )
+        {
+        }
+
     }
 
 }

@@ -6,3 +6,7 @@ namespace TELREVIK.iOS.Native.ObjC
 namespace TELREVIK.iOS.Native.AudioToolbox
 {
 }
+
+namespace TELREVIK.iOS.Native.OpenGLES
+{
+}
