@@ -15,7 +15,7 @@ using TELREVIK.iOS.Native.CoreLocation;
 
 namespace TELREVIK.iOS.Native.MapKit
 {
-	public class MKMapView : UIView
+	public partial class MKMapView : UIView
 	{
 		/// <summary>
 		/// Every native call passes the object's Uuid and strings: ids, serialized values, or an

@@ -16,7 +16,7 @@ namespace TELREVIK.iOS.Native.CoreImage
         }
 
         public static CIColor FromColor32(Color32 color) {
-            return Color(color.r, color.g, color.b, color.a);
+            return Color(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
         }
 
         public static CIColor Color(float r, float g, float b, float a)
