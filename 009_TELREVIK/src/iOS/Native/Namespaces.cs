@@ -6,7 +6,3 @@ namespace TELREVIK.iOS.Native.ObjC
 namespace TELREVIK.iOS.Native.AudioToolbox
 {
 }
-
-namespace TELREVIK.iOS.Native.OpenGLES
-{
-}
