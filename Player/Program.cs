@@ -57,7 +57,8 @@ namespace Player
 
 		/// <summary>
 		/// Sets a public static field or property of a game script or of the engine stand-in, as
-		/// Unity's inspector does.
+		/// Unity's inspector does; a dotted member sets a field of a struct one, as in
+		/// Dashboard_Gauges_Script.groundHit.distance=6.
 		/// </summary>
 		private static string Set (string typeName, string member, string value)
 		{
@@ -66,22 +67,38 @@ namespace Player
 					if (type.Name != typeName || (type.Namespace != null && type.Namespace != "UnityEngine")) {
 						continue;
 					}
-					FieldInfo field = type.GetField (member, BindingFlags.Public | BindingFlags.Static);
-					PropertyInfo property = type.GetProperty (member, BindingFlags.Public | BindingFlags.Static);
-					Type target = field != null ? field.FieldType : (property != null && property.CanWrite ? property.PropertyType : null);
-					if (target == null) {
+					string[] path = member.Split ('.');
+					FieldInfo field = type.GetField (path [0], BindingFlags.Public | BindingFlags.Static);
+					PropertyInfo property = type.GetProperty (path [0], BindingFlags.Public | BindingFlags.Static);
+					if (field == null && (property == null || !property.CanWrite)) {
 						return "no settable static member: " + typeName + "." + member;
 					}
-					object v = target.IsEnum ? Enum.Parse (target, value) : Convert.ChangeType (value, target, CultureInfo.InvariantCulture);
+					object v = With (field != null ? field.GetValue (null) : property.GetValue (null), field != null ? field.FieldType : property.PropertyType, path, 1, value);
 					if (field != null) {
 						field.SetValue (null, v);
 					} else {
 						property.SetValue (null, v);
 					}
-					return typeName + "." + member + " = " + Convert.ToString (v, CultureInfo.InvariantCulture);
+					return typeName + "." + member + " = " + value;
 				}
 			}
 			return "no such type: " + typeName;
+		}
+
+		/// <summary>
+		/// The value of the given type with the field at path[i..] set to the text's value.
+		/// </summary>
+		private static object With (object current, Type type, string[] path, int i, string value)
+		{
+			if (i == path.Length) {
+				return type.IsEnum ? Enum.Parse (type, value) : Convert.ChangeType (value, type, CultureInfo.InvariantCulture);
+			}
+			FieldInfo field = type.GetField (path [i], BindingFlags.Public | BindingFlags.Instance);
+			if (field == null) {
+				throw new ArgumentException ("no field " + path [i]);
+			}
+			field.SetValue (current, With (field.GetValue (current), field.FieldType, path, i + 1, value));
+			return current;
 		}
 	}
 }

@@ -60,6 +60,11 @@ namespace UnityEngine
         public float height;
     }
 
+    public struct RaycastHit
+    {
+        public float distance;
+    }
+
     public struct Vector2
     {
         public float x;
