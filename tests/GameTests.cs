@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Reflection;
+using TELREVIK.iOS.Native.GameKit;
 using UnityEngine;
 using Xunit;
 
@@ -80,8 +82,10 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void EventAwardsAreSavedOnceEver ()
+	public void EventAwardsAreReportedAndSavedOnceEver ()
 	{
+		Device.Stub_seed ("localPlayer", "{\"playerID\":\"G:9\"}");
+		GKLocalPlayer.LocalPlayer ().authenticateHandler = (vc, error) => { };
 		Award (() => {
 			helicopter_script.crashedHelicopter = true;
 			Dashboard_Gauges_Script.rychlostInt = 401;
@@ -92,6 +96,13 @@ public class GameTests : IDisposable
 			Assert.Equal (1, PlayerPrefs.GetInt (flag));
 		}
 		Assert.Equal (30 + 20 + 40 + 40 + 27 + 28 + 20, PlayerPrefs.GetInt ("achievement_points"));
+		object[] scores = null;
+		new GKLeaderboard { category = "achievement_points" }.LoadScores ((s, error) => scores = s);
+		Assert.Equal ("205", ((GKScore)scores [0]).formattedValue);
+		Dictionary<object, object> achievements = (Dictionary<object, object>)GKLocalPlayer.LocalPlayer ().ValueForKey ("achievements");
+		foreach (string id in new[] { "osprey_crashes", "fast", "hellfire_vehicle", "rocket_vehicle", "hellfire_building", "rocket_building" }) {
+			Assert.Equal (100L, achievements [id]);
+		}
 		Load (keepPrefs: true);
 		Award (() => Destruct.hellfire_done = true);
 		Assert.Equal (205, PlayerPrefs.GetInt ("achievement_points"));
