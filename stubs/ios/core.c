@@ -69,6 +69,12 @@ cJSON *obj_get(const char *h, const char *key)
 	return o ? cJSON_GetObjectItemCaseSensitive(o->vals, key) : NULL;
 }
 
+char *obj_json(const char *h, const char *key)
+{
+	cJSON *v = obj_get(h, key);
+	return v ? cJSON_PrintUnformatted(v) : strdup("null");
+}
+
 void obj_set(const char *h, const char *key, cJSON *v)
 {
 	Obj *o = find(h);
@@ -84,10 +90,22 @@ void obj_set(const char *h, const char *key, cJSON *v)
 		cJSON_AddItemToObject(o->vals, key, v);
 }
 
+const char *json_str(const cJSON *o, const char *key)
+{
+	cJSON *v = cJSON_GetObjectItemCaseSensitive(o, key);
+	return cJSON_IsString(v) ? v->valuestring : NULL;
+}
+
+double json_num(const cJSON *o, const char *key, double dflt)
+{
+	cJSON *v = cJSON_GetObjectItemCaseSensitive(o, key);
+	return cJSON_IsNumber(v) ? v->valuedouble : dflt;
+}
+
 const char *obj_str(const char *h, const char *key)
 {
-	cJSON *v = obj_get(h, key);
-	return cJSON_IsString(v) ? v->valuestring : NULL;
+	Obj *o = find(h);
+	return o ? json_str(o->vals, key) : NULL;
 }
 
 double obj_num(const char *h, const char *key, double dflt)
@@ -326,8 +344,7 @@ void UP_NSObject_setValue_forKey_(const char *h, const char *valueJson, const ch
 char *UP_NSObject_valueForKey_(const char *h, const char *key)
 {
 	LOG("%s, %s", h, key);
-	cJSON *v = obj_get(h, key);
-	return v ? cJSON_PrintUnformatted(v) : strdup("null");
+	return obj_json(h, key);
 }
 
 /* ---- CFType: a value kept as its JSON ---- */
@@ -335,8 +352,7 @@ char *UP_NSObject_valueForKey_(const char *h, const char *key)
 char *UP_CFType_jsonSerialize(const char *h)
 {
 	LOG("%s", h);
-	cJSON *v = obj_get(h, "value");
-	return v ? cJSON_PrintUnformatted(v) : strdup("null");
+	return obj_json(h, "value");
 }
 
 char *UP_CFType_jsonDeserialize(const char *json)
@@ -656,8 +672,7 @@ void UP_NSNotificationCenter_removeObserver_(const char *h, const char *observer
 char *UP_NSNotification_get_userInfo(const char *h)
 {
 	LOG("%s", h);
-	cJSON *v = obj_get(h, "userInfo");
-	return v ? cJSON_PrintUnformatted(v) : strdup("null");
+	return obj_json(h, "userInfo");
 }
 
 void notification_post(const char *name, const char *obj, cJSON *userInfo)
@@ -726,15 +741,14 @@ char *UP_UIDevice_currentDevice(void) { LOG(""); return ret_str(obj_single("UIDe
 int UP_UIDevice_get_userInterfaceIdiom(const char *h)
 {
 	LOG("%s", h);
-	cJSON *v = cJSON_GetObjectItemCaseSensitive(seed_get("device"), "userInterfaceIdiom");
-	return cJSON_IsNumber(v) ? v->valueint : 0;
+	return (int)json_num(seed_get("device"), "userInterfaceIdiom", 0);
 }
 
 char *UP_UIDevice_get_model(const char *h)
 {
 	LOG("%s", h);
-	cJSON *v = cJSON_GetObjectItemCaseSensitive(seed_get("device"), "model");
-	return strdup(cJSON_IsString(v) ? v->valuestring : "iPhone");
+	const char *model = json_str(seed_get("device"), "model");
+	return strdup(model ? model : "iPhone");
 }
 
 /* ---- UIView, UILabel ---- */

@@ -23,18 +23,6 @@ static cJSON *account(void)
 static const char *me(void) { return obj_single("GKLocalPlayer"); }
 static int signed_in(void) { return account() && obj_num(me(), "authenticated", 0); }
 
-static const char *str(const cJSON *o, const char *k)
-{
-	cJSON *v = cJSON_GetObjectItemCaseSensitive(o, k);
-	return cJSON_IsString(v) ? v->valuestring : NULL;
-}
-
-static double num(const cJSON *o, const char *k, double dflt)
-{
-	cJSON *v = cJSON_GetObjectItemCaseSensitive(o, k);
-	return cJSON_IsNumber(v) ? v->valuedouble : dflt;
-}
-
 static int same(const char *a, const char *b) { return a == b || (a && b && !strcmp(a, b)); }
 
 /* Copies the members of a seeded object to the values of an object. */
@@ -119,14 +107,14 @@ GET_STR(GKPlayer, playerID)
 static const char *player(const char *id)
 {
 	const char *h;
-	if (account() && same(id, str(account(), "playerID")))
+	if (account() && same(id, json_str(account(), "playerID")))
 		return me();
 	for (int i = 0; (h = obj_nth("GKPlayer", i)) != NULL; i++)
 		if (same(obj_str(h, "playerID"), id))
 			return h;
 	cJSON *p;
 	cJSON_ArrayForEach(p, seed_get("players"))
-		if (id && same(str(p, "playerID"), id)) {
+		if (id && same(json_str(p, "playerID"), id)) {
 			h = obj_new("GKPlayer");
 			copy_fields(h, p);
 			return h;
@@ -245,7 +233,7 @@ void UP_GKLeaderboard_set_range(const char *h, const char *range)
 
 static int by_value(const void *a, const void *b)
 {
-	double d = num(*(cJSON *const *)b, "value", 0) - num(*(cJSON *const *)a, "value", 0);
+	double d = json_num(*(cJSON *const *)b, "value", 0) - json_num(*(cJSON *const *)a, "value", 0);
 	return (d > 0) - (d < 0);
 }
 
@@ -272,22 +260,22 @@ void UP_GKLeaderboard_loadScoresWithCompletionHandler_(const char *h, const char
 	double since = scope == 0 ? now - 86400 : scope == 1 ? now - 7 * 86400 : -INFINITY;
 	int n = 0;
 	cJSON_ArrayForEach(s, all) {
-		const char *p = str(s, "playerID");
+		const char *p = json_str(s, "playerID");
 		int mine = p && same(p, obj_str(me(), "playerID")), friend = 0;
 		cJSON *f;
 		cJSON_ArrayForEach(f, obj_get(me(), "friends"))
 			friend |= cJSON_IsString(f) && same(f->valuestring, p);
-		if (same(str(s, "category"), cat ? cat : "") && num(s, "date", now) >= since && n < 512
+		if (same(json_str(s, "category"), cat ? cat : "") && json_num(s, "date", now) >= since && n < 512
 			&& (obj_num(h, "playerScope", 0) == 0 || mine || friend))
 			picked[n++] = s;
 	}
 	qsort(picked, n, sizeof *picked, by_value);
 	cJSON *range = obj_get(h, "range");
-	int first = (int)num(range, "location", 1), length = (int)num(range, "length", 25), rank = 0;
+	int first = (int)json_num(range, "location", 1), length = (int)json_num(range, "length", 25), rank = 0;
 	for (int i = 0; i < n; i++) {
 		int seen = 0;
 		for (int j = 0; j < i; j++)
-			seen |= same(str(picked[j], "playerID"), str(picked[i], "playerID"));
+			seen |= same(json_str(picked[j], "playerID"), json_str(picked[i], "playerID"));
 		if (seen || ++rank < first || rank >= first + length)
 			continue;
 		const char *g = obj_new("GKScore");
@@ -296,7 +284,7 @@ void UP_GKLeaderboard_loadScoresWithCompletionHandler_(const char *h, const char
 		cJSON_AddItemToArray(scores, ref_json(g));
 	}
 	cJSON_Delete(all);
-	obj_set_str(h, "title", str(seed_get("leaderboards"), cat ? cat : ""));
+	obj_set_str(h, "title", json_str(seed_get("leaderboards"), cat ? cat : ""));
 	complete(key, "scores", scores, 0);
 }
 
@@ -346,7 +334,7 @@ void UP_GKMatchmaker_findMatchForRequest_withCompletionHandler_(const char *h, c
 		cJSON_Delete(ids);
 		ids = cJSON_CreateArray();
 		cJSON_ArrayForEach(p, seed_get("players"))
-			cJSON_AddItemToArray(ids, cJSON_CreateString(str(p, "playerID") ? str(p, "playerID") : ""));
+			cJSON_AddItemToArray(ids, cJSON_CreateString(json_str(p, "playerID") ? json_str(p, "playerID") : ""));
 	}
 	while (cJSON_GetArraySize(ids) > max - 1 && cJSON_GetArraySize(ids) > 0)
 		cJSON_DeleteItemFromArray(ids, cJSON_GetArraySize(ids) - 1);

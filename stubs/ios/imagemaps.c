@@ -293,13 +293,11 @@ char *UP_CIDetector_featuresInImage_options_(const char *det, const char *image,
 	return ret_json(out);
 }
 
-static char *feature_json(const char *h, const char *key) { cJSON *v = obj_get(h, key); return v ? cJSON_PrintUnformatted(v) : strdup("null"); }
-
-char *UP_CIFeature_get_bounds(const char *h) { LOG("%s", h); return feature_json(h, "bounds"); }
-char *UP_CIFaceFeature_get_bounds(const char *h) { LOG("%s", h); return feature_json(h, "bounds"); }
-char *UP_CIFaceFeature_get_leftEyePosition(const char *h) { LOG("%s", h); return feature_json(h, "leftEyePosition"); }
-char *UP_CIFaceFeature_get_rightEyePosition(const char *h) { LOG("%s", h); return feature_json(h, "rightEyePosition"); }
-char *UP_CIFaceFeature_get_mouthPosition(const char *h) { LOG("%s", h); return feature_json(h, "mouthPosition"); }
+char *UP_CIFeature_get_bounds(const char *h) { LOG("%s", h); return obj_json(h, "bounds"); }
+char *UP_CIFaceFeature_get_bounds(const char *h) { LOG("%s", h); return obj_json(h, "bounds"); }
+char *UP_CIFaceFeature_get_leftEyePosition(const char *h) { LOG("%s", h); return obj_json(h, "leftEyePosition"); }
+char *UP_CIFaceFeature_get_rightEyePosition(const char *h) { LOG("%s", h); return obj_json(h, "rightEyePosition"); }
+char *UP_CIFaceFeature_get_mouthPosition(const char *h) { LOG("%s", h); return obj_json(h, "mouthPosition"); }
 GET_NUM(CIFaceFeature, float, faceAngle)
 GET_NUM(CIFaceFeature, int, hasFaceAngle)
 GET_NUM(CIFaceFeature, int, hasLeftEyePosition)

@@ -249,6 +249,5 @@ char *UP_MPMediaQuery_get_items(const char *h)
 char *UP_MPMediaEntity_valueForProperty_(const char *h, const char *property)
 {
 	LOG("%s, %s", h, property);
-	cJSON *v = obj_get(h, property);
-	return v ? cJSON_PrintUnformatted(v) : strdup("null");
+	return obj_json(h, property);
 }

@@ -16,18 +16,6 @@ typedef char Handle[24];
 
 static void keep(Handle dst, const char *h) { snprintf(dst, sizeof(Handle), "%s", h ? h : ""); }
 
-static double num(const cJSON *o, const char *key)
-{
-	cJSON *v = cJSON_GetObjectItemCaseSensitive(o, key);
-	return cJSON_IsNumber(v) ? v->valuedouble : 0;
-}
-
-static const char *str(const cJSON *o, const char *key)
-{
-	cJSON *v = cJSON_GetObjectItemCaseSensitive(o, key);
-	return cJSON_IsString(v) ? v->valuestring : NULL;
-}
-
 /* ---- Privacy: contacts, calendars, reminders ---- */
 
 static const char *privacy_keys[] = { "contacts", "calendars", "reminders" };
@@ -223,13 +211,13 @@ char *UP_ABAddressFormatting_ABCreateStringWithAddressDictionary(const char *add
 	LOG("%s, %d", address, addCountryName);
 	cJSON *a = parse(address);
 	char out[1024] = "", line[512] = "";
-	append(out, sizeof out, "\n", str(a, "Street"));
-	append(line, sizeof line, " ", str(a, "City"));
-	append(line, sizeof line, " ", str(a, "State"));
-	append(line, sizeof line, " ", str(a, "ZIP"));
+	append(out, sizeof out, "\n", json_str(a, "Street"));
+	append(line, sizeof line, " ", json_str(a, "City"));
+	append(line, sizeof line, " ", json_str(a, "State"));
+	append(line, sizeof line, " ", json_str(a, "ZIP"));
 	append(out, sizeof out, "\n", line);
 	if (addCountryName)
-		append(out, sizeof out, "\n", str(a, "Country"));
+		append(out, sizeof out, "\n", json_str(a, "Country"));
 	cJSON_Delete(a);
 	return strdup(out);
 }
@@ -414,8 +402,8 @@ static void report_location(const char *manager)
 		return;
 	}
 	const char *loc = obj_new("CLLocation");
-	obj_set_num(loc, "latitude", num(at, "latitude"));
-	obj_set_num(loc, "longitude", num(at, "longitude"));
+	obj_set_num(loc, "latitude", json_num(at, "latitude", 0));
+	obj_set_num(loc, "longitude", json_num(at, "longitude", 0));
 	cJSON *locations = cJSON_CreateArray();
 	cJSON_AddItemToArray(locations, ref_json(loc));
 	cJSON_AddItemToObject(args, "locations", locations);
@@ -473,7 +461,7 @@ void UP_CLGeocoder_reverseGeocodeLocation_completionHandler_(const char *h, cons
 	double lat = obj_num(location, "latitude", 0), lon = obj_num(location, "longitude", 0), best = 50;
 	cJSON *places = obj_exists(location) ? seed_get("places") : NULL, *found = NULL, *place, *args = cJSON_CreateObject();
 	cJSON_ArrayForEach(place, places) {
-		double d = distance(lat, lon, num(place, "latitude"), num(place, "longitude"));
+		double d = distance(lat, lon, json_num(place, "latitude", 0), json_num(place, "longitude", 0));
 		if (d <= best) {
 			best = d;
 			found = place;
@@ -481,7 +469,7 @@ void UP_CLGeocoder_reverseGeocodeLocation_completionHandler_(const char *h, cons
 	}
 	if (found) {
 		const char *pm = obj_new("CLPlacemark");
-		obj_set_str(pm, "name", str(found, "name"));
+		obj_set_str(pm, "name", json_str(found, "name"));
 		obj_set(pm, "addressDictionary", cJSON_Duplicate(cJSON_GetObjectItemCaseSensitive(found, "address"), 1));
 		cJSON *list = cJSON_CreateArray();
 		cJSON_AddItemToArray(list, ref_json(pm));

@@ -21,6 +21,7 @@ const char *obj_class(const char *h);
 cJSON *obj_get(const char *h, const char *key);
 void obj_set(const char *h, const char *key, cJSON *v);
 const char *obj_str(const char *h, const char *key);          /* NULL when unset */
+char *obj_json(const char *h, const char *key);               /* malloc'd JSON text, "null" when unset */
 double obj_num(const char *h, const char *key, double dflt);
 void obj_set_str(const char *h, const char *key, const char *v);  /* NULL stores JSON null */
 void obj_set_num(const char *h, const char *key, double v);
@@ -40,6 +41,9 @@ cJSON *ref_json(const char *h);
 /* The handle in a serialized reference, or in a plain string; NULL otherwise. */
 const char *ref_handle(const cJSON *v);
 cJSON *parse(const char *json);  /* NULL for NULL or bad text */
+/* A member of a JSON object: a string (NULL otherwise), a number (dflt otherwise). */
+const char *json_str(const cJSON *o, const char *key);
+double json_num(const cJSON *o, const char *key, double dflt);
 
 /* Callbacks. cb_call deletes args and returns the C# answer (malloc'd, caller frees) or NULL. */
 char *cb_call(const char *key, cJSON *args);
