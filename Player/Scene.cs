@@ -15,6 +15,7 @@ namespace Player
 			achievements.AddComponent<AudioSource> ();
 			achievements.AddComponent<GameKitXT> ();
 			achievements.AddComponent<_Achievement> ();
+			new GameObject ("Dashboard").AddComponent<Dashboard_Gauges_Script> ();
 			new GameObject ("Fuel").AddComponent<Fuel> ();
 
 			Gui ("GUI_Controls_background", 0.5f, 0.5f, new Rect { x = -256, y = -256, width = 512, height = 512 }).AddComponent<GUI_Controls_background> ().tex = new Texture2D (4, 4);

@@ -121,7 +121,8 @@ public class GameTests : IDisposable
 	{
 		Load (() => Fuel.gameLength = 200);
 		Award (() => helicopter_script.rotor_Velocity = 0.8f);
-		Assert.InRange (Fuel.timerGui, 1, 199);
+		Assert.InRange (Fuel.timerGui, 101, 199);
+		Assert.Equal (0, PlayerPrefs.GetInt ("fuel_empty_50"));
 		float burning = Fuel.timerGui;
 		Refuel_button_script.refuelBtnPressed = true;
 		Fuel.refuel = true;
@@ -129,7 +130,6 @@ public class GameTests : IDisposable
 		Assert.Equal (200, Fuel.timerGui);
 		Assert.True (burning < 200);
 		Fuel.refuel = Refuel_button_script.refuelBtnPressed = false;
-		Dashboard_Gauges_Script.percentages = 40;
 		GUI_rotor.simLevel = true;
 		Refuel_Script.inRefuelCollider = true;
 		Award (() => helicopter_script.rotor_Velocity = 0.8f);

@@ -8,4 +8,8 @@ public class Dashboard_Gauges_Script : MonoBehaviour
 	public static RaycastHit  groundHit;
 	public static int  rychlostInt;
 	public static float  percentages;
+	
+	public virtual void  Update (){
+		percentages = Fuel.timerGui * 100 / Fuel.gameLength;
+	}
 }
