@@ -1,7 +1,9 @@
 /* Stand-in for the iOS device: the object table, the callback dispatcher, the test exports
  * (Stub_fire, Stub_seed, Stub_setPaid) and the natives of the core (009): CoreXT, NSObject,
  * CFType, NSURL, NSURLRequest, NSData, NSError, NSNumberFormatter, NSNotificationCenter, CGImage,
- * UIDevice, UIView, UILabel, UIPickerView and UIImagePickerController. */
+ * UIDevice, UIView, UILabel, UIPickerView and UIImagePickerController.
+ * A test may seed:
+ *   "device"  {"userInterfaceIdiom":1,"model":"iPad"} the device itself (absent: an iPhone). */
 #include <stdio.h>
 #include <stdarg.h>
 #include <math.h>
@@ -15,7 +17,8 @@ typedef struct {
 	size_t len;
 } Obj;
 
-static Obj *objs = NULL;
+/* Each object stays where it was made, so its handle holds for the life of the stand-in. */
+static Obj **objs = NULL;
 static int nobjs = 0, capobjs = 0;
 static cJSON *seeds = NULL;
 static int paid = 0;
@@ -37,16 +40,16 @@ static Obj *find(const char *h)
 	if (h == NULL || strncmp(h, "0x", 2) != 0)
 		return NULL;
 	long i = strtol(h + 2, NULL, 16) - 1;
-	return (i >= 0 && i < nobjs) ? &objs[i] : NULL;
+	return (i >= 0 && i < nobjs) ? objs[i] : NULL;
 }
 
 const char *obj_new(const char *cls)
 {
 	if (nobjs == capobjs) {
 		capobjs = capobjs ? capobjs * 2 : 256;
-		objs = realloc(objs, capobjs * sizeof(Obj));
+		objs = realloc(objs, capobjs * sizeof(Obj *));
 	}
-	Obj *o = &objs[nobjs++];
+	Obj *o = objs[nobjs++] = malloc(sizeof(Obj));
 	snprintf(o->handle, sizeof o->handle, "0x%x", nobjs);
 	o->cls = strdup(cls ? cls : "NSObject");
 	o->vals = cJSON_CreateObject();
@@ -147,8 +150,8 @@ const unsigned char *obj_data(const char *h, size_t *len)
 const char *obj_nth(const char *cls, int i)
 {
 	for (int k = 0; k < nobjs; k++)
-		if (strcmp(objs[k].cls, cls) == 0 && i-- == 0)
-			return objs[k].handle;
+		if (strcmp(objs[k]->cls, cls) == 0 && i-- == 0)
+			return objs[k]->handle;
 	return NULL;
 }
 

@@ -14,9 +14,6 @@
 int UP_CoreImageXT_init(void) { LOG(""); return 1; }
 int UP_MapsXT_init(void) { LOG(""); return 1; }
 
-/* obj_new's handle moves when the table grows: keep a copy when making more than one object. */
-static char *obj_new_copy(const char *cls) { return strdup(obj_new(cls)); }
-
 /* ---- Core Image ---- */
 
 static unsigned char clamp255(double v) { return v < 0 ? 0 : v > 255 ? 255 : (unsigned char)(v + 0.5); }
@@ -76,12 +73,12 @@ static unsigned char *filter_output(const char *f, int *w, int *h)
 /* A filter and its output image, which follows the filter's inputs. */
 static char *filter_new(const char *name)
 {
-	char *f = obj_new_copy("CIFilter");
+	const char *f = obj_new("CIFilter");
 	obj_set_str(f, "name", name);
 	const char *out = obj_new("CIImage");
 	obj_set_str(out, "filter", f);
 	obj_set(f, "outputImage", ref_json(out));
-	return f;
+	return ret_str(f);
 }
 
 char *UP_CIFilter_filterWithName_(const char *name)
@@ -395,15 +392,14 @@ static void map_add_views(const char *map)
 		char *answer = handler_call(obj_str(map, "delegate"), "mapView_viewForAnnotation_", args);
 		cJSON *ref = parse(answer);
 		free(answer);
-		char *view = ref_handle(ref) && obj_exists(ref_handle(ref)) ? strdup(ref_handle(ref)) : NULL;
-		cJSON_Delete(ref);
+		const char *view = obj_exists(ref_handle(ref)) ? ref_handle(ref) : NULL;
 		if (view == NULL) {
-			view = obj_new_copy("MKAnnotationView");
+			view = obj_new("MKAnnotationView");
 			obj_set(view, "annotation", ref_json(ann));
 		}
 		cJSON_AddStringToObject(views, ann, view);
 		cJSON_AddItemToArray(added, ref_json(view));
-		free(view);
+		cJSON_Delete(ref);
 	}
 	if (cJSON_GetArraySize(added) > 0)
 		map_tell(map, "mapView_didAddAnnotationViews_", "views", added);

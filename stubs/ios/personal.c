@@ -12,10 +12,6 @@
 #include <math.h>
 #include "stub.h"
 
-typedef char Handle[24];
-
-static void keep(Handle dst, const char *h) { snprintf(dst, sizeof(Handle), "%s", h ? h : ""); }
-
 /* ---- Privacy: contacts, calendars, reminders ---- */
 
 static const char *privacy_keys[] = { "contacts", "calendars", "reminders" };
@@ -71,11 +67,10 @@ static void prop_key(char *key, int property) { sprintf(key, "property:%d", prop
 /* A book holds the people on the device: the contacts and the records saved so far. */
 static char *book_new(void)
 {
-	Handle book, rec;
-	keep(book, obj_new("ABAddressBook"));
+	const char *book = obj_new("ABAddressBook");
 	cJSON *people = cJSON_CreateArray(), *person, *prop;
 	cJSON_ArrayForEach(person, seed_get("contacts")) {
-		keep(rec, obj_new("ABRecord"));
+		const char *rec = obj_new("ABRecord");
 		cJSON_ArrayForEach(prop, person) {
 			char key[32];
 			prop_key(key, atoi(prop->string));

@@ -99,9 +99,9 @@ char *UP_ACAccountStore_accountsWithAccountType_(const char *h, const char *type
 		return ret_json(list);
 	cJSON_ArrayForEach(a, cJSON_GetObjectItemCaseSensitive(type_seed(type), "accounts")) {
 		const char *user = cJSON_GetStringValue(cJSON_GetObjectItemCaseSensitive(a, "username"));
-		char id[256], acc[24]; /* a copy: a new object may move the table */
+		char id[256];
 		snprintf(id, sizeof id, "%s/%s", type, user ? user : "");
-		snprintf(acc, sizeof acc, "%s", find_or_new("ACAccount", "identifier", id));
+		const char *acc = find_or_new("ACAccount", "identifier", id);
 		obj_set_str(acc, "username", user);
 		obj_set_str(acc, "accountType", type);
 		if (obj_str(acc, "credential") == NULL)

@@ -19,9 +19,6 @@ typedef struct {
 	uint64_t lo;
 } Decimal;
 
-/* obj_new's handle, copied: the table may move when more objects are made. */
-static void new_obj(char *out, const char *cls) { snprintf(out, 24, "%s", obj_new(cls)); }
-
 static int store_reachable(void) { return cJSON_IsArray(seed_get("products")); }
 
 static const char *unreachable(void) { return error_new("SKErrorDomain", 0, "Cannot connect to iTunes Store"); }
@@ -74,23 +71,23 @@ HANDLER(SKRequestDelegate, requestDidFinish_)
 HANDLER(SKProductsRequestDelegate, productsRequest_didReceiveResponse_)
 
 /* A new SKProduct with the catalog entry's values, its price locale an NSLocale. */
-static void product_new(char *out, cJSON *entry)
+static const char *product_new(cJSON *entry)
 {
-	char locale[24];
-	new_obj(out, "SKProduct");
+	const char *out = obj_new("SKProduct");
 	cJSON *item;
 	cJSON_ArrayForEach(item, entry)
 		obj_set(out, item->string, cJSON_Duplicate(item, 1));
-	new_obj(locale, "NSLocale");
+	const char *locale = obj_new("NSLocale");
 	obj_set_str(locale, "localeIdentifier", obj_str(out, "priceLocale"));
 	obj_set_str(out, "priceLocale", locale);
+	return out;
 }
 
 /* A request with product identifiers gets the catalog's products and the unknown ids as invalid. */
 void UP_SKRequest_start(const char *h)
 {
 	LOG("%s", h);
-	char del[24], resp[24], product[24];
+	char del[24];
 	snprintf(del, sizeof del, "%s", obj_str(h, "delegate") ? obj_str(h, "delegate") : "");
 	cJSON *args = cJSON_CreateObject(), *id, *entry;
 	cJSON_AddStringToObject(args, "request", h);
@@ -106,13 +103,12 @@ void UP_SKRequest_start(const char *h)
 				if (cJSON_Compare(cJSON_GetObjectItemCaseSensitive(entry, "productIdentifier"), id, 1))
 					break;
 			if (entry) {
-				product_new(product, entry);
-				cJSON_AddItemToArray(products, ref_json(product));
+				cJSON_AddItemToArray(products, ref_json(product_new(entry)));
 			} else {
 				cJSON_AddItemToArray(invalid, cJSON_Duplicate(id, 1));
 			}
 		}
-		new_obj(resp, "SKProductsResponse");
+		const char *resp = obj_new("SKProductsResponse");
 		obj_set(resp, "products", products);
 		obj_set(resp, "invalidProductIdentifiers", invalid);
 		cJSON *received = cJSON_Duplicate(args, 1);
@@ -162,8 +158,7 @@ char *UP_SKMutablePayment_paymentWithProduct_(const char *product)
 	LOG("%s", product);
 	if (!obj_exists(product))
 		return NULL;
-	char p[24];
-	new_obj(p, "SKMutablePayment");
+	const char *p = obj_new("SKMutablePayment");
 	obj_set_str(p, "product", product);
 	obj_set_str(p, "productIdentifier", obj_str(product, "productIdentifier"));
 	obj_set_num(p, "quantity", 1);
@@ -187,23 +182,23 @@ void UP_SKPaymentQueue_addTransactionObserver_(const char *q, const char *observ
 }
 
 /* A new transaction of the payment in the queue, Purchasing. */
-static void transaction_new(char *tx, const char *q, const char *payment)
+static const char *transaction_new(const char *q, const char *payment)
 {
-	new_obj(tx, "SKPaymentTransaction");
+	const char *tx = obj_new("SKPaymentTransaction");
 	obj_set_str(tx, "payment", payment);
 	obj_set_num(tx, "transactionState", 0);
 	obj_set(tx, "downloads", cJSON_CreateArray());
 	add_item(q, "transactions", cJSON_CreateString(tx));
+	return tx;
 }
 
 /* Purchased or Restored: a waiting download for each hosted content id of its product. */
 static void transaction_paid(const char *tx, int state)
 {
-	char d[24];
 	obj_set_num(tx, "transactionState", state);
 	cJSON *content = cJSON_Duplicate(obj_get(obj_str(obj_str(tx, "payment"), "product"), "downloads"), 1), *id;
 	cJSON_ArrayForEach(id, content) {
-		new_obj(d, "SKDownload");
+		const char *d = obj_new("SKDownload");
 		obj_set(d, "contentIdentifier", cJSON_Duplicate(id, 1));
 		obj_set_num(d, "downloadState", 0);
 		obj_set_num(d, "progress", 0);
@@ -219,8 +214,7 @@ void UP_SKPaymentQueue_addPayment_(const char *q, const char *payment)
 	LOG("%s, %s", q, payment);
 	if (!obj_exists(payment))
 		return;
-	char tx[24];
-	transaction_new(tx, q, payment);
+	const char *tx = transaction_new(q, payment);
 	notify(q, "paymentQueue_updatedTransactions_", "transactions", refs1(tx));
 	if (stub_paid()) {
 		transaction_paid(tx, 1);
@@ -252,10 +246,9 @@ void UP_SKPaymentQueue_restoreCompletedTransactions(const char *q)
 		notify(q, "paymentQueue_restoreCompletedTransactionsFailedWithError_", "error", cJSON_CreateString(unreachable()));
 		return;
 	}
-	char tx[24];
 	cJSON *purchased = stub_paid() ? cJSON_Duplicate(obj_get(q, "purchased"), 1) : NULL, *restored = cJSON_CreateArray(), *orig;
 	cJSON_ArrayForEach(orig, purchased) {
-		transaction_new(tx, q, obj_str(orig->valuestring, "payment"));
+		const char *tx = transaction_new(q, obj_str(orig->valuestring, "payment"));
 		transaction_paid(tx, 3);
 		obj_set_str(tx, "originalTransaction", orig->valuestring);
 		cJSON_AddItemToArray(restored, ref_json(tx));
