@@ -245,8 +245,7 @@ public class CoreTests
 		Assert.Equal (new NSRange (6, 5), new NSRange (6, 5));
 		Assert.NotEqual (new NSRange (6, 5), new NSRange (5, 6));
 		Assert.Equal (new NSRange (6, 5).GetHashCode (), new NSRange (6, 5).GetHashCode ());
-		Assert.Equal (new NSRange (6, 5).ToString (), new NSRange (6, 5).ToString ());
-		Assert.Contains ("6", new NSRange (6, 5).ToString ());
+		Assert.Equal ("(location:6, length:5)", new NSRange (6, 5).ToString ());
 	}
 
 	[Fact]

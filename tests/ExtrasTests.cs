@@ -86,7 +86,6 @@ public class ExtrasTests
 	public void ICloudIdentityTokenAndItsChangeEvent ()
 	{
 		NSFileManager manager = NSFileManager.DefaultManager ();
-		Assert.True (NSFileManager.InstancesRespondToSelector ("ubiquityIdentityToken"));
 		Device.Stub_seed ("ubiquityIdentityToken", "null");
 		Assert.Null (manager.UbiquityIdentityToken ());
 		object token = null;

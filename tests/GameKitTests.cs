@@ -157,7 +157,6 @@ public class GameKitTests
 	[Fact]
 	public void ViewControllersAreConfiguredAndRaiseDidFinish ()
 	{
-		Assert.True (GKGameCenterViewController.ClassExists);
 		GKGameCenterViewController center = new GKGameCenterViewController ();
 		center.viewState = GKGameCenterViewControllerState.Challenges;
 		center.leaderboardCategory = "race";

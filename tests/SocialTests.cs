@@ -175,7 +175,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void AServiceWithoutAccountsOrUnknownGivesNoComposer ()
+	public void AServiceWithoutAccountsIsUnavailableButComposesAndAnUnknownOneDoesNot ()
 	{
 		Assert.False (SLComposeViewController.IsAvailable ("com.apple.social.sinaweibo"));
 		Assert.NotNull (SLComposeViewController.ComposeViewController ("com.apple.social.sinaweibo"));
