@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using TELREVIK.Core;
 using UnityEngine;
 
@@ -12,8 +13,17 @@ namespace Player
 	/// </summary>
 	public static class Program
 	{
+		/// <summary>
+		/// The Game Center account signed in on the device that the iOS stand-in plays.
+		/// </summary>
+		private const string DeviceAccount = "{\"playerID\":\"G:1\",\"alias\":\"Pilot\"}";
+
+		[DllImport ("__Internal")]
+		private static extern void Stub_seed (string kind, string json);
+
 		public static void Main ()
 		{
+			Stub_seed ("localPlayer", DeviceAccount);
 			Scene.Build ();
 			CoreXT._Init ();
 			Engine.Frame ();

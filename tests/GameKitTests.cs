@@ -371,8 +371,13 @@ public class GameKitTests
 	}
 
 	[Fact]
-	public void GameKitXTReachesGameKit ()
+	public void GameKitXTSignsInAndReachesGameKit ()
 	{
+		Device.Stub_seed ("localPlayer", "{\"playerID\":\"G:7\"}");
+		UnityEngine.GameObject host = new UnityEngine.GameObject ();
+		host.AddComponent<GameKitXT> ();
+		UnityEngine.Engine.Frame ();
+		UnityEngine.Object.Destroy (host);
 		string log = DeviceLog (() => {
 			GameKitXT.ReportAchievement ("fuel", 50.0);
 			GameKitXT.ReportScore ("xt_points", 300);
@@ -381,7 +386,8 @@ public class GameKitTests
 		Assert.Contains ("UP_GKAchievement_set_percentComplete(", log);
 		Assert.Contains ("UP_GKNotificationBanner_showBannerWithTitle_message_completionHandler_(Run 50% out of fuel, You should refuel on airbase, )", log);
 		Assert.Equal (50L, ((Dictionary<object, object>)GKLocalPlayer.LocalPlayer ().ValueForKey ("achievements")) ["fuel"]);
-		Assert.Equal ("300", ((GKScore)Load (new GKLeaderboard { category = "xt_points" }) [0]).formattedValue);
+		GKScore score = (GKScore)Load (new GKLeaderboard { category = "xt_points" }) [0];
+		Assert.Equal (("G:7", "300"), (score.playerID, score.formattedValue));
 	}
 
 	[Fact]

@@ -28,6 +28,7 @@ public class GameTests : IDisposable
 	private void Load (Action before = null, bool keepPrefs = false)
 	{
 		Engine.Reset ();
+		Device.Stub_seed ("localPlayer", "null");
 		if (!keepPrefs) {
 			File.Delete ("PlayerPrefs.json");
 		}
@@ -84,8 +85,7 @@ public class GameTests : IDisposable
 	[Fact]
 	public void EventAwardsAreReportedAndSavedOnceEver ()
 	{
-		Device.Stub_seed ("localPlayer", "{\"playerID\":\"G:9\"}");
-		GKLocalPlayer.LocalPlayer ().authenticateHandler = (vc, error) => { };
+		Load (() => Device.Stub_seed ("localPlayer", "{\"playerID\":\"G:9\"}"));
 		Award (() => {
 			helicopter_script.crashedHelicopter = true;
 			Dashboard_Gauges_Script.rychlostInt = 401;
@@ -98,7 +98,7 @@ public class GameTests : IDisposable
 		Assert.Equal (30 + 20 + 40 + 40 + 27 + 28 + 20, PlayerPrefs.GetInt ("achievement_points"));
 		object[] scores = null;
 		new GKLeaderboard { category = "achievement_points" }.LoadScores ((s, error) => scores = s);
-		Assert.Equal ("205", ((GKScore)scores [0]).formattedValue);
+		Assert.Equal (("G:9", "205"), (((GKScore)scores [0]).playerID, ((GKScore)scores [0]).formattedValue));
 		Dictionary<object, object> achievements = (Dictionary<object, object>)GKLocalPlayer.LocalPlayer ().ValueForKey ("achievements");
 		foreach (string id in new[] { "osprey_crashes", "fast", "hellfire_vehicle", "rocket_vehicle", "hellfire_building", "rocket_building" }) {
 			Assert.Equal (100L, achievements [id]);
@@ -106,6 +106,18 @@ public class GameTests : IDisposable
 		Load (keepPrefs: true);
 		Award (() => Destruct.hellfire_done = true);
 		Assert.Equal (205, PlayerPrefs.GetInt ("achievement_points"));
+	}
+
+	[Fact]
+	public void FromTheStartTheDevicesPlayerIsSignedInAndGetsThePoints ()
+	{
+		Engine.Reset ();
+		Console.SetIn (new StringReader ("Dashboard_Gauges_Script.groundHit.distance=6\nframes 70\nDashboard_Gauges_Script.rychlostInt=420\nframes 70\n"));
+		Player.Program.Main ();
+		object[] scores = null;
+		new GKLeaderboard { category = "achievement_points" }.LoadScores ((s, error) => scores = s);
+		Assert.Equal ("80", ((GKScore)Array.Find (scores, s => ((GKScore)s).playerID == "G:1")).formattedValue);
+		Assert.Equal (100L, ((Dictionary<object, object>)GKLocalPlayer.LocalPlayer ().ValueForKey ("achievements")) ["fast"]);
 	}
 
 	[Fact]

@@ -9,6 +9,15 @@ namespace TELREVIK.iOS.GameKit
 	public class GameKitXT : MonoBehaviour
 	{
 		/// <summary>
+		/// Signs the local player in to Game Center as the game starts; with no account on the
+		/// device, the player stays signed out.
+		/// </summary>
+		void Start()
+		{
+			GKLocalPlayer.LocalPlayer().authenticateHandler = (viewController, error) => {};
+		}
+		
+		/// <summary>
 		/// Reports the achievement's percent complete (0.0 - 100.0).
 		/// </summary>
 		public static void ReportAchievement(string achievementID, double percentComplete)
