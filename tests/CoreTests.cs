@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using TELREVIK.Core;
 using TELREVIK.iOS.Internals;
@@ -42,6 +43,18 @@ public class CoreTests
 		Assert.Equal (1, ran);
 		Engine.Frame ();
 		Assert.Equal (2, ran);
+		// An action that throws runs once; the actions run before it don't run again, and those
+		// after it run on the next Update.
+		List<string> seen = new List<string> ();
+		Thread thrower = new Thread (() => {
+			CoreXT.RunOnMainThread (() => seen.Add ("a"));
+			CoreXT.RunOnMainThread (() => { throw new InvalidOperationException (); });
+			CoreXT.RunOnMainThread (() => seen.Add ("b"));
+		});
+		thrower.Start ();
+		thrower.Join ();
+		Engine.Frames (2);
+		Assert.Equal (new[] { "a", "b" }, seen);
 	}
 
 	[Fact]
@@ -237,6 +250,27 @@ public class CoreTests
 		Assert.Same (first, NSObjectWrapper.GetWrapper (obj.Uuid));
 		Assert.Equal (obj.Uuid, first.ID);
 		Assert.Null (NSObjectWrapper.CreateWrapper (typeof(NSError), new NSError ()));
+		// A dead wrapper's finalizer, run after a new wrapper took its id, leaves the new one.
+		NSError other = new NSError ();
+		object table = typeof(NSObjectWrapper).GetField ("_wrappers", BindingFlags.NonPublic | BindingFlags.Static).GetValue (null);
+		NSObjectWrapper second;
+		lock (table) {
+			Drop (other);
+			GC.Collect ();
+			second = NSObjectWrapper.CreateWrapper (typeof(Wrapper), other);
+		}
+		GC.WaitForPendingFinalizers ();
+		Assert.Same (second, NSObjectWrapper.GetWrapper (other.Uuid));
+		// A wrapper that was never given an id finalizes without an error.
+		Wrapper bare = new Wrapper ();
+		GC.SuppressFinalize (bare);
+		typeof(NSObjectWrapper).GetMethod ("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke (bare, null);
+	}
+
+	[MethodImpl (MethodImplOptions.NoInlining)]
+	private static void Drop (NSObject obj)
+	{
+		NSObjectWrapper.CreateWrapper (typeof(Wrapper), obj);
 	}
 
 	[Fact]

@@ -72,8 +72,8 @@ namespace TELREVIK.Core
                 return;
             }
             
-            // Only the macOS editor counts as not a device.
-            IsDevice = (Application.platform != RuntimePlatform.OSXEditor);
+            // Only the iPhone player counts as a device; every editor stays off the native side.
+            IsDevice = (Application.platform == RuntimePlatform.IPhonePlayer);
             
             if(IsDevice)
             {
@@ -162,14 +162,14 @@ namespace TELREVIK.Core
             
             if(_mainThreadCurrentActions.Count > 0)
             {
-                // If an action throws, Clear is skipped and the whole list, including actions
-                // already run, runs again next frame.
-                foreach(var action in _mainThreadCurrentActions)
+                // Each action leaves the list before it runs. If one throws, it does not run
+                // again, and the actions after it run next frame.
+                while(_mainThreadCurrentActions.Count > 0)
                 {
+                    var action = _mainThreadCurrentActions[0];
+                    _mainThreadCurrentActions.RemoveAt(0);
                     action();
                 }
-                
-                _mainThreadCurrentActions.Clear();
             }
         }
         

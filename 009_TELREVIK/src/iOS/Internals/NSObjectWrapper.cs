@@ -42,13 +42,18 @@ namespace TELREVIK.iOS.Internals
         }
 
         /// <summary>
-        /// When a wrapper is reclaimed, remove it from the wrapper table.
+        /// When a wrapper is reclaimed, remove its dead entry from the wrapper table. A live entry
+        /// under the same ID belongs to a newer wrapper and stays.
         /// </summary>
         ~NSObjectWrapper()
         {
             lock (_wrappers)
             {
-                _wrappers.Remove(_id);
+                WeakReference valueWr = null;
+                if (_id != null && _wrappers.TryGetValue(_id, out valueWr) && !valueWr.IsAlive)
+                {
+                    _wrappers.Remove(_id);
+                }
             }
         }
 

@@ -163,20 +163,24 @@ namespace TELREVIK.iOS.Native.CoreGraphics
             // pointer.
             Color32[] data = new Color32[w * h];
             GCHandle pin = GCHandle.Alloc(data, GCHandleType.Pinned);
-            IntPtr ptrToData = pin.AddrOfPinnedObject();
-
-            if (UP_CGImage_toTexture2D(Uuid, ref ptrToData, w, h, scale, rotateAngle))
+            try
             {
-                // Apply uploads the pixels. The pin is freed on both the success and the failure
-                // path.
-                texture.SetPixels32(data);
-                texture.Apply();
-                pin.Free();
-                return true;
-            }
+                IntPtr ptrToData = pin.AddrOfPinnedObject();
 
-            pin.Free();
-            return false;
+                if (UP_CGImage_toTexture2D(Uuid, ref ptrToData, w, h, scale, rotateAngle))
+                {
+                    // Apply uploads the pixels. The pin is freed on every path, a throw included.
+                    texture.SetPixels32(data);
+                    texture.Apply();
+                    return true;
+                }
+
+                return false;
+            }
+            finally
+            {
+                pin.Free();
+            }
         }
 
         public uint GetHeight()
