@@ -145,6 +145,12 @@ public class GameTests : IDisposable
 		GUI_rotor.simLevel = true;
 		Refuel_Script.inRefuelCollider = true;
 		Award (() => helicopter_script.rotor_Velocity = 0.8f);
+		// A refuel while the rotor burns fills the tank, and the refill is not taken off again.
+		Fuel.refuel = true;
+		Engine.Frame ();
+		Fuel.refuel = false;
+		Engine.Frames (5);
+		Assert.InRange (Fuel.timerGui, 180, 200);
 		Engine.Frames (400);
 		Assert.True (Fuel.emptyFuel);
 		Assert.True (Refuel_Script.refuelReady);
@@ -252,6 +258,13 @@ public class GameTests : IDisposable
 		Assert.NotNull (GameObject.Find ("Bullet(Clone)"));
 		Assert.NotNull (GameObject.Find ("Machine_gun_effect(Clone)"));
 		Assert.NotNull (Part<Rigidbody> ("Rocket(Clone)"));
+		// Outside the FLIR and cockpit views with no outside spawn point, the gun fires no bullet.
+		UnityEngine.Object.Destroy (GameObject.Find ("spawnPointOutFlir"));
+		Engine.Frames (60);
+		GUI_gun.shooting = true;
+		Engine.Frame ();
+		Assert.False (GUI_gun.shooting);
+		Assert.Equal (1196, apache_gun.bullet_amount);
 		Load (() => PlayerPrefs.SetString ("vehicle", "tiger"));
 		Assert.Equal ((450, 24), (apache_gun.bullet_amount, apache_rockets.bullet_amount));
 	}

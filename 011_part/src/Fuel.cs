@@ -76,9 +76,10 @@ public class Fuel : MonoBehaviour
         if (refuel == bTrue)
         {
             // rozdil is the shortfall from a full tank: timeLeft 150000 gives rozdil 50000 and
-            // refills to 200000. Once the tank is full, the next frame gives 0.
+            // refills to 200000. Once filled, nothing is short, so the runs take nothing off.
             rozdil = ((int)(gameLength - timeLeft));
             timeLeft += rozdil;
+            rozdil = 0;
             emptyFuel = false;
             if (Refuel_button_script.refuelBtnPressed == bTrue&&refuel==bTrue)
             {
@@ -162,7 +163,7 @@ public class Fuel : MonoBehaviour
                 {
                     timeLeft -= 1;
                 }
-                else if (helicopter_script.rotor_Velocity > 0.5f && helicopter_script.rotor_Velocity < 0.7f)
+                else if (helicopter_script.rotor_Velocity >= 0.5f && helicopter_script.rotor_Velocity < 0.7f)
                 {
                     timeLeft -= 2;
                 }

@@ -51,11 +51,14 @@ public class Weapons_note : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Hides the note after 8 seconds and then marks it gone.
+	/// Hides the note after 8 seconds and then marks it gone. Once it has gone, a tap may show it
+	/// again, and the later turn-offs leave it.
 	/// </summary>
 	public virtual IEnumerator  WeaponsNoteTurnOff (){
 		yield return new WaitForSeconds(8);
+		if(!weapons_note_gone){
 		guiTexture.enabled = false;
+		}
 		yield return null;
 		weapons_note_gone = true;
 	}

@@ -39,7 +39,7 @@ public class _Achievement : MonoBehaviour
 	public static int  crashes;
 	
 	/// <summary>
-	/// previous_points is read once here. Check re-reads the saved total before each award.
+	/// previous_points is read once here. TakeOff and Check re-read the saved total before each award.
 	/// </summary>
 	public virtual void  Awake (){
 		takeoff_done = false;
@@ -137,7 +137,8 @@ public class _Achievement : MonoBehaviour
 		if(takeoff == false){
 		
 		if(Dashboard_Gauges_Script.groundHit.distance > 5){
-			// Adds to the total read in Awake. For example, 100 saved gives 120.
+			// Re-reads the saved total so earlier awards add up. For example, 100 saved gives 120.
+			previous_points = PlayerPrefs.GetInt("achievement_points");
 			leaderBoard = previous_points + 20;
 			
 				TELREVIK.iOS.GameKit.GameKitXT.ReportScore("achievement_points", leaderBoard );
@@ -172,7 +173,7 @@ public class _Achievement : MonoBehaviour
 				previous_points = PlayerPrefs.GetInt("achievement_points");
 				leaderBoard = previous_points + 30;
 				
-				TELREVIK.iOS.GameKit.GameKitXT.ReportScore("osprey_achievement_points", leaderBoard );
+				TELREVIK.iOS.GameKit.GameKitXT.ReportScore("achievement_points", leaderBoard );
 				PlayerPrefs.SetInt("achievement_points", leaderBoard);
 				audio.Play();
 				PlayerPrefs.SetInt("crash", 1);

@@ -55,9 +55,8 @@ public class apache_rockets : MonoBehaviour
 				bulletL = (Transform)Instantiate(bulletPrefab, rocket_spawnPointL.transform.position, rocket_spawnPointL.transform.rotation);
 				bulletR = (Transform)Instantiate(bulletPrefab, rocket_spawnPointR.transform.position, rocket_spawnPointR.transform.rotation);
 				bulletL.rigidbody.AddForce (transform.forward * 7000);
-				// The right rocket gets a larger push, 7900 against 7000. Both pushes are along
-				// this object's forward.
-				bulletR.rigidbody.AddForce (transform.forward * 7900);
+				// Both rockets get the same push along this object's forward.
+				bulletR.rigidbody.AddForce (transform.forward * 7000);
 
 			weapon_Fire_Timer = 0;  //reset the timer, so new bullet appears between delays
 		bullet_amount--;
