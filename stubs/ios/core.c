@@ -1,5 +1,5 @@
 /* Stand-in for the iOS device: the object table, the callback dispatcher, the test exports
- * (Stub_fire, Stub_seed, Stub_setPaid) and the natives of the core (009): CoreXT, NSObject,
+ * (Stub_fire, Stub_seed, Stub_setPaid) and the natives of the core: CoreXT, NSObject,
  * CFType, NSURL, NSURLRequest, NSData, NSError, NSNumberFormatter, NSNotificationCenter, CGImage,
  * UIDevice, UIView, UILabel, UIPickerView and UIImagePickerController.
  * A test may seed:

@@ -1,4 +1,4 @@
-/* Stands in for the iOS device's GameKit framework (Game Center) for the natives of 001.
+/* Stands in for the iOS device's GameKit framework (Game Center).
  * Game Center data that only the device holds comes from a test's Stub_seed(kind, json):
  *   "localPlayer"  {"playerID":"G:1","alias":"Ace","displayName":"Ann","friends":["G:2"],"photo":any}
  *                  the account signed in on the device (absent or null: none);

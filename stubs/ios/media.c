@@ -1,5 +1,5 @@
 /* Stand-in for the iOS device's AVFoundation (speech synthesis, URL assets, export sessions) and
- * MediaPlayer (movie player, media library): the natives of 002 and 003.
+ * MediaPlayer (movie player, media library).
  * Seeds (Stub_seed):
  *   "voices": {"current":"en-US","languages":["en-US","fr-FR"]}, the installed speech voices and
  *             the user's language;

@@ -1,4 +1,4 @@
-/* Stands in for the iOS device's Accounts, Social, MessageUI and UIActivityViewController (010).
+/* Stands in for the iOS device's Accounts, Social, MessageUI and UIActivityViewController.
  * Nothing reaches a network: the accounts are those a test seeded, a composed mail, message,
  * share or post is recorded on its object, and its result comes when a test raises it with
  * Stub_fire (the user's tap on the sheet): on the composer's delegate with its protocol selector,
