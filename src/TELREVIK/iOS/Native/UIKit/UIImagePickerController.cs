@@ -45,7 +45,6 @@ namespace TELREVIK.iOS.Native.UIKit{
         ///</summary>
         /// <returns>The new UIImagePickerController instance.</returns>
         public UIImagePickerController() : base(_IosBaseClass._newHelper){
-            //upNativeConstructorStart
             string newObj = _IosBaseClass.UP_NSObject_alloc_init("UIImagePickerController");
             // A null or empty id means no native object was created. The wrapper is then left with
             // a null _uuid.
@@ -54,7 +53,6 @@ namespace TELREVIK.iOS.Native.UIKit{
             } else {
               _uuid = null;
             }
-            //upNativeConstructorEnd
         }
 
 

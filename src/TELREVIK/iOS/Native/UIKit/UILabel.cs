@@ -26,7 +26,6 @@ namespace TELREVIK.iOS.Native.UIKit{
         /// <param name="frame">A rectangle specifying the initial location and size of the view.</param>
         /// <returns>The new UILabel instance.</returns>
         public UILabel(Rect frame) : base(_IosBaseClass._newHelper){
-            //upNativeConstructorStart
             string newObj = UP_UIView_alloc_initWithFrame_("UILabel", _Serializer._Serialize(frame));
             // A null or empty id means no native label was created, and _uuid stays null.
             if (newObj != null && newObj.Length > 0){
@@ -34,7 +33,6 @@ namespace TELREVIK.iOS.Native.UIKit{
             } else {
               _uuid = null;
             }
-            //upNativeConstructorEnd
         }
 
 

@@ -23,7 +23,6 @@ namespace TELREVIK.iOS.Native.UIKit{
         /// <param name="frame">The frame rectangle for the view, measured in points.</param>
         /// <returns>The new UIPickerView instance.</returns>
         public UIPickerView(Rect frame) : base(_IosBaseClass._newHelper){
-            //upNativeConstructorStart
             string newObj = UP_UIView_alloc_initWithFrame_("UIPickerView", _Serializer._Serialize(frame));
             // A null or empty id means no native picker was created, and _uuid stays null.
             if (newObj != null && newObj.Length > 0){
@@ -31,7 +30,6 @@ namespace TELREVIK.iOS.Native.UIKit{
             } else {
               _uuid = null;
             }
-            //upNativeConstructorEnd
         }
 
 
