@@ -78,9 +78,7 @@ namespace TELREVIK.iOS.Native.UIKit{
         private static object _set__numberOfComponentsInPickerView__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args){
           var callback = _callbackGeneric as System.Func<UIPickerView, int>;
           UIPickerView picker = _ObjectCache._Create(typeof(UIPickerView), args["pickerView"] as string) as UIPickerView;
-          var _retVal = callback(picker);
-          string _hashResult = _Serializer._Serialize(_retVal);
-          return _hashResult;
+          return _Serializer._Serialize(callback(picker));
         }
 
         private static object _set__pickerView_numberOfRowsInComponent__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args){
@@ -89,9 +87,7 @@ namespace TELREVIK.iOS.Native.UIKit{
           // Accepts any convertible numeric type, for example a long 2 becomes int 2. A value
           // outside the int range throws OverflowException.
           int component = (int) Convert.ChangeType(args["component"], typeof(int));
-          var _retVal = callback(picker, component);
-          string _hashResult = _Serializer._Serialize(_retVal);
-          return _hashResult;
+          return _Serializer._Serialize(callback(picker, component));
         }
     }
 
