@@ -96,7 +96,7 @@ namespace TELREVIK.iOS.Native.UIKit{
               var callback = _callbackGeneric as System.Action<UIImagePickerController, Dictionary<object, object>>;
               UIImagePickerController picker = _ObjectCache._Create(typeof(UIImagePickerController), args["picker"] as string) as UIImagePickerController;
               // Null if the payload is not a Dictionary<object, object>.
-              Dictionary<object, object> info = _Serializer._Deserialize((args["info"])) as Dictionary<object, object>;
+              Dictionary<object, object> info = _Serializer._Deserialize(args["info"]) as Dictionary<object, object>;
               callback(picker, info);
             });
           return null;
