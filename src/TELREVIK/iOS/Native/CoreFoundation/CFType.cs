@@ -45,15 +45,15 @@ namespace TELREVIK.iOS.Native.CoreFoundation
             Type t = typeof(T);
             ConstructorInfo cInfo = t.GetConstructor(s_constructorTypes);
             
-            T castedType = cInfo.Invoke(new object[]{_newHelper}) as T;
+            T wrapper = cInfo.Invoke(new object[]{_newHelper}) as T;
 			
-            castedType._className = t.Name;
+            wrapper._className = t.Name;
             
-            castedType._uuid = Uuid;
+            wrapper._uuid = Uuid;
             // Keeps this instance reachable for as long as the cast view lives, since both share
             // one Uuid.
-            castedType._referenced = this;
-            return castedType;
+            wrapper._referenced = this;
+            return wrapper;
         }
 
         /// <summary>
@@ -90,8 +90,8 @@ namespace TELREVIK.iOS.Native.CoreFoundation
         {
             // Every call crosses to native and parses again, so keep the result when reading it
             // repeatedly.
-            string s = UP_CFType_jsonSerialize(this._uuid);
-            return _Serializer._Deserialize(s);
+            string json = UP_CFType_jsonSerialize(this._uuid);
+            return _Serializer._Deserialize(json);
         }
 
         /// <summary>
@@ -105,8 +105,8 @@ namespace TELREVIK.iOS.Native.CoreFoundation
         public static CFType FromObject(object obj)
         {
             // The value goes from C# to JSON to a new native object, whose id is then wrapped.
-            string s = UP_CFType_jsonDeserialize(_Serializer._Serialize(obj));
-            return _ObjectCache._Create(typeof(CFType), s) as CFType;
+            string uuid = UP_CFType_jsonDeserialize(_Serializer._Serialize(obj));
+            return _ObjectCache._Create(typeof(CFType), uuid) as CFType;
         }
     }
 }
