@@ -33,19 +33,15 @@ namespace TELREVIK.iOS.Native.AVFoundation
 
         public static object[] SpeechVoices()
         {
-            var _impResult = UP_AVSpeechSynthesisVoice_speechVoices();
-            var _impResult_p = _Serializer._Deserialize(_impResult);
             // Returns null when the deserialized value is not an object array.
-            return _impResult_p as object[];
+            return _Serializer._Deserialize(UP_AVSpeechSynthesisVoice_speechVoices()) as object[];
         }
 
         public static AVSpeechSynthesisVoice Voice(string language)
         {
-            var _impResult = UP_AVSpeechSynthesisVoice_voiceWithLanguage_(language);
-            var _impResult_p = _impResult;
-            var _impResult_obj = _ObjectCache._Create(typeof(AVSpeechSynthesisVoice), _impResult_p);
+            var uuid = UP_AVSpeechSynthesisVoice_voiceWithLanguage_(language);
             // Returns null if the cache produced something other than an AVSpeechSynthesisVoice.
-            return _impResult_obj as AVSpeechSynthesisVoice;
+            return _ObjectCache._Create(typeof(AVSpeechSynthesisVoice), uuid) as AVSpeechSynthesisVoice;
         }
 
 

@@ -23,12 +23,12 @@ namespace TELREVIK.iOS.Native.AVFoundation
         protected extern static void UP_AVSpeechSynthesizer_speakUtterance_(string objUuid, string utterance);
         public AVSpeechSynthesizer () : base(_IosBaseClass._newHelper)
         {
-            string s = _IosBaseClass.UP_NSObject_alloc_init("AVSpeechSynthesizer");
+            string uuid = _IosBaseClass.UP_NSObject_alloc_init("AVSpeechSynthesizer");
             // A null or empty uuid means the native object was not created. _uuid then stays null,
             // and later native calls receive that null.
-            if (s != null && s.Length > 0)
+            if (uuid != null && uuid.Length > 0)
             {
-                _Init("AVSpeechSynthesizer", s);
+                _Init("AVSpeechSynthesizer", uuid);
             }
             else
             {

@@ -54,10 +54,10 @@ namespace TELREVIK.iOS.Native.AVFoundation
         public AVSpeechUtterance (string aString) : base(_IosBaseClass._newHelper)
         {
             // The text is fixed at creation. A null or empty uuid returned here leaves _uuid null.
-            string s = UP_AVSpeechUtterance_alloc_initWithString_("AVSpeechUtterance", aString);
-            if (s != null && s.Length > 0)
+            string uuid = UP_AVSpeechUtterance_alloc_initWithString_("AVSpeechUtterance", aString);
+            if (uuid != null && uuid.Length > 0)
             {
-                _Init("AVSpeechUtterance", s);
+                _Init("AVSpeechUtterance", uuid);
             }
             else
             {
@@ -126,9 +126,9 @@ namespace TELREVIK.iOS.Native.AVFoundation
         {
             get
             {
-                string s = UP_AVSpeechUtterance_get_voice(Uuid);
+                string uuid = UP_AVSpeechUtterance_get_voice(Uuid);
                 // Resolves the returned voice uuid to a wrapper through _ObjectCache.
-                return _ObjectCache._Create(typeof(AVSpeechSynthesisVoice), s) as AVSpeechSynthesisVoice;
+                return _ObjectCache._Create(typeof(AVSpeechSynthesisVoice), uuid) as AVSpeechSynthesisVoice;
             }
             set
             {
