@@ -69,8 +69,8 @@ public partial class AVAssetExportSession : NSObject
         get
         {
             
-        string _NSUuid = UP_AVAssetExportSession_get_error(Uuid);
-return _ObjectCache._Create(typeof(NSError), _NSUuid) as NSError;
+        string uuid = UP_AVAssetExportSession_get_error(Uuid);
+return _ObjectCache._Create(typeof(NSError), uuid) as NSError;
         }
     }
     
@@ -129,8 +129,7 @@ return _ObjectCache._Create(typeof(NSError), _NSUuid) as NSError;
             
         // The native int is cast straight to the enum, so a value outside 0 to 5 gives an unnamed
         // enum value.
-        int _AVUuid = UP_AVAssetExportSession_get_status(Uuid);
-return (AVAssetExportSessionStatus)(_AVUuid);
+        return (AVAssetExportSessionStatus)UP_AVAssetExportSession_get_status(Uuid);
         }
     }
     #endregion

@@ -28,8 +28,8 @@ public partial class AVURLAsset : AVAsset
     {
         // A null URL is sent as an empty string. The returned uuid is wrapped as an AVURLAsset
         // through the object cache.
-        string NSUuid = UP_AVURLAsset_assetWithURL_(URL != null ? URL.Uuid : "");
-        return _ObjectCache._Create(typeof(AVURLAsset), NSUuid) as AVURLAsset;
+        string uuid = UP_AVURLAsset_assetWithURL_(URL != null ? URL.Uuid : "");
+        return _ObjectCache._Create(typeof(AVURLAsset), uuid) as AVURLAsset;
     }
     #endregion
 }

@@ -36,8 +36,8 @@ public partial class MPMediaQuery : NSObject
     public static MPMediaQuery SongsQuery()
     {
         // Each call creates a new native query, wrapped through the object cache.
-        string NSUuid = UP_MPMediaQuery_songsQuery();
-        return _ObjectCache._Create(typeof(MPMediaQuery), NSUuid) as MPMediaQuery;
+        string uuid = UP_MPMediaQuery_songsQuery();
+        return _ObjectCache._Create(typeof(MPMediaQuery), uuid) as MPMediaQuery;
     }
     #endregion
 }

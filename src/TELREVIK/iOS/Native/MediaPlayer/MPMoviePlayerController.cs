@@ -101,8 +101,7 @@ public partial class MPMoviePlayerController : NSObject
         get
         {
             // The native int is cast directly, so combined bits come back as a flags value.
-            int _MPUuid = UP_MPMoviePlayerController_get_loadState(Uuid);
-            return (MPMovieLoadState)(_MPUuid);
+            return (MPMovieLoadState)UP_MPMoviePlayerController_get_loadState(Uuid);
         }
     }
     

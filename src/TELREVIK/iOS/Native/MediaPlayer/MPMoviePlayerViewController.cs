@@ -51,8 +51,8 @@ public class MPMoviePlayerViewController : UIViewController
         {
             // The native side returns an object uuid, which the object cache turns into a wrapper
             // of the requested type.
-            string NSUuid = UP_MPMoviePlayerViewController_get_moviePlayer(Uuid);
-            return _ObjectCache._Create(typeof(MPMoviePlayerController), NSUuid) as MPMoviePlayerController;
+            string uuid = UP_MPMoviePlayerViewController_get_moviePlayer(Uuid);
+            return _ObjectCache._Create(typeof(MPMoviePlayerController), uuid) as MPMoviePlayerController;
         }
     }
     #endregion
