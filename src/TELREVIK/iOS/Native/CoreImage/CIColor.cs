@@ -21,9 +21,9 @@ namespace TELREVIK.iOS.Native.CoreImage
 
         public static CIColor Color(float r, float g, float b, float a)
         {
-            string __ret = UP_CIColor_colorWithRed_green_blue_alpha_(r,g,b,a);
+            string uuid = UP_CIColor_colorWithRed_green_blue_alpha_(r,g,b,a);
             // The as cast yields null if the created object is not a CIColor.
-            return _ObjectCache._Create(typeof(CIColor), __ret) as CIColor;
+            return _ObjectCache._Create(typeof(CIColor), uuid) as CIColor;
         }
 
     }

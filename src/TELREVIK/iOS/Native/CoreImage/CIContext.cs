@@ -20,22 +20,22 @@ namespace TELREVIK.iOS.Native.CoreImage
         {
             // A null EAGL context is sent as an empty handle. The options dictionary is serialized
             // as given.
-            string __ret = UP_CIContext_contextWithEAGLContext_options_(eaglContext == null?"":((_IosBaseClass)(eaglContext)).Uuid, _Serializer._Serialize(dict));
-            return _ObjectCache._Create(typeof(CIContext), __ret) as CIContext;
+            string uuid = UP_CIContext_contextWithEAGLContext_options_(eaglContext == null?"":eaglContext.Uuid, _Serializer._Serialize(dict));
+            return _ObjectCache._Create(typeof(CIContext), uuid) as CIContext;
         }
 
         public static CIContext Context(Dictionary<object,object> dict)
         {
-            string __ret = UP_CIContext_contextWithOptions_(_Serializer._Serialize(dict));
-            return _ObjectCache._Create(typeof(CIContext), __ret) as CIContext;
+            string uuid = UP_CIContext_contextWithOptions_(_Serializer._Serialize(dict));
+            return _ObjectCache._Create(typeof(CIContext), uuid) as CIContext;
         }
        
 		public virtual CGImage CreateCGImage(CIImage im, Rect r)
 		{
 			// A null image is sent as an empty handle. The rect is serialized and sent with it.
-			string __ret = UP_CIContext_createCGImage_fromRect_(Uuid, im == null?"":((_IosBaseClass)(im)).Uuid, _Serializer._Serialize(r));
+			string uuid = UP_CIContext_createCGImage_fromRect_(Uuid, im == null?"":im.Uuid, _Serializer._Serialize(r));
 			// The as cast yields null if the created object is not a CGImage.
-			return _ObjectCache._Create(typeof(CoreGraphics.CGImage), __ret) as CGImage;
+			return _ObjectCache._Create(typeof(CoreGraphics.CGImage), uuid) as CGImage;
 		}
     }
 }

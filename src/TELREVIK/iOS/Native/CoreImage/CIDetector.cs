@@ -19,15 +19,15 @@ namespace TELREVIK.iOS.Native.CoreImage
         public static CIDetector DetectorOfType(string type, CIContext context, Dictionary<object,object> options)
         {
             // A null context is sent as an empty handle.
-            string __ret = UP_CIDetector_detectorOfType_context_options_(type, context == null?"":((_IosBaseClass)(context)).Uuid, _Serializer._Serialize(options));
-            return _ObjectCache._Create(typeof(CIDetector), __ret) as CIDetector;
+            string uuid = UP_CIDetector_detectorOfType_context_options_(type, context == null?"":context.Uuid, _Serializer._Serialize(options));
+            return _ObjectCache._Create(typeof(CIDetector), uuid) as CIDetector;
         }
        
 		public virtual object[] FeaturesInImage(CIImage image, Dictionary<object,object> options)
 		{
 			// A null image is sent as an empty handle. The result is null when the reply is not an
 			// object array.
-			return _Serializer._Deserialize(UP_CIDetector_featuresInImage_options_(Uuid, image == null?"":((_IosBaseClass)(image)).Uuid, _Serializer._Serialize(options))) as object[];
+			return _Serializer._Deserialize(UP_CIDetector_featuresInImage_options_(Uuid, image == null?"":image.Uuid, _Serializer._Serialize(options))) as object[];
 		}
     }
 }

@@ -17,9 +17,9 @@ namespace TELREVIK.iOS.Native.CoreImage
         
         public static CIFilter Filter(string name)
         {
-            string __ret = UP_CIFilter_filterWithName_(name);
+            string uuid = UP_CIFilter_filterWithName_(name);
             // The as cast yields null unless a CIFilter comes back.
-            return _ObjectCache._Create(typeof(CIFilter), __ret) as CIFilter;
+            return _ObjectCache._Create(typeof(CIFilter), uuid) as CIFilter;
         }
     }
 }

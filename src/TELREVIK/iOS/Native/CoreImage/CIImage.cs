@@ -35,10 +35,10 @@ namespace TELREVIK.iOS.Native.CoreImage
 		{
 			// A null image is sent as an empty handle. A null or empty reply leaves _uuid null, so
 			// this object then has no native counterpart.
-			string __ret = UP_CIImage_alloc_initWithCGImage_("CIImage", image == null?"":((TELREVIK.iOS.Native.Internals._IosBaseClass)(image)).Uuid);
-			if(__ret != null && __ret.Length>0)
+			string uuid = UP_CIImage_alloc_initWithCGImage_("CIImage", image == null?"":image.Uuid);
+			if(uuid != null && uuid.Length>0)
 			{
-				_Init("CIImage", __ret);
+				_Init("CIImage", uuid);
 			} else 
 			{
 				_uuid = null;
@@ -48,10 +48,10 @@ namespace TELREVIK.iOS.Native.CoreImage
 		public CIImage(TELREVIK.iOS.Native.UIKit.UIImage image)
 		: base(TELREVIK.iOS.Native.Internals._IosBaseClass._newHelper)
 		{
-			string __ret = UP_CIImage_alloc_initWithImage_("CIImage", image == null?"":((TELREVIK.iOS.Native.Internals._IosBaseClass)(image)).Uuid);
-			if(__ret != null && __ret.Length>0)
+			string uuid = UP_CIImage_alloc_initWithImage_("CIImage", image == null?"":image.Uuid);
+			if(uuid != null && uuid.Length>0)
 			{
-				_Init("CIImage", __ret);
+				_Init("CIImage", uuid);
 			} else 
 			{
 				_uuid = null;

@@ -18,10 +18,10 @@ namespace TELREVIK.iOS.Native.CoreImage
 		: base(TELREVIK.iOS.Native.Internals._IosBaseClass._newHelper)
 		{
 			// A null or empty reply leaves _uuid null.
-			string __ret = UP_CIVector_alloc_initWithString_("CIVector", representation);
-			if(__ret != null && __ret.Length>0)
+			string uuid = UP_CIVector_alloc_initWithString_("CIVector", representation);
+			if(uuid != null && uuid.Length>0)
 			{
-				_Init("CIVector", __ret);
+				_Init("CIVector", uuid);
 			} else 
 			{
 				_uuid = null;

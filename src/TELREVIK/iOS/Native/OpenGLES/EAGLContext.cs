@@ -29,10 +29,10 @@ namespace TELREVIK.iOS.Native.OpenGLES
 		public EAGLContext(EAGLRenderingAPI api)
 		: base(_IosBaseClass._newHelper)
 		{
-			string __ret = UP_EAGLContext_alloc_initWithAPI_("EAGLContext", (int)api);
-			if(__ret != null && __ret.Length>0)
+			string uuid = UP_EAGLContext_alloc_initWithAPI_("EAGLContext", (int)api);
+			if(uuid != null && uuid.Length>0)
 			{
-				_Init("EAGLContext", __ret);
+				_Init("EAGLContext", uuid);
 			} else 
 			{
 				_uuid = null;
