@@ -44,12 +44,12 @@ namespace TELREVIK.iOS.Native.MessageUI {
     /// Registers only the optional protocol methods this instance overrides.
     /// </summary>
     protected override void _InitImplementedMethods() {
-      Type subtype = typeof(global::TELREVIK.iOS.Native.MessageUI.MFMailComposeViewControllerDelegate);
+      Type thisType = typeof(MFMailComposeViewControllerDelegate);
       List<string> optionalMethodNames = new List<string>();
       base._InitImplementedMethods();
       // If DidFinish is not overridden, the bound method's DeclaringType is this base class, so
       // the handler and the selector stay unregistered.
-      if (new Action<MFMailComposeViewController, MFMailComposeResult, NSError>(this.DidFinish).Method.DeclaringType != subtype) {
+      if (new Action<MFMailComposeViewController, MFMailComposeResult, NSError>(this.DidFinish).Method.DeclaringType != thisType) {
         _mailComposeController_didFinishWithResult_error__handler_ref = new Action<MFMailComposeViewController, MFMailComposeResult, NSError>(this.DidFinish);
         _mailComposeController_didFinishWithResult_error__handler = _mailComposeController_didFinishWithResult_error__handler_ref;
         optionalMethodNames.Add ("mailComposeController:didFinishWithResult:error:");
@@ -67,12 +67,12 @@ namespace TELREVIK.iOS.Native.MessageUI {
     static System.Object _set__mailComposeController_didFinishWithResult_error__handler_value_callback(Delegate _callbackGeneric,Dictionary<string,System.Object> args) {
       CoreXT.RunOnMainThread(()=> {
         Action<MFMailComposeViewController, MFMailComposeResult, NSError> callback = _callbackGeneric as Action<MFMailComposeViewController, MFMailComposeResult, NSError>;
-        MFMailComposeViewController p0 = _ObjectCache._Create(typeof(MFMailComposeViewController),args["controller"] as string) as MFMailComposeViewController;
+        MFMailComposeViewController controller = _ObjectCache._Create(typeof(MFMailComposeViewController),args["controller"] as string) as MFMailComposeViewController;
         // Enum.ToObject does not check the range, so an unexpected integer becomes an unnamed enum
         // value and does not throw.
-        MFMailComposeResult p1 = (MFMailComposeResult)Enum.ToObject(typeof(MFMailComposeResult),args["result"]);
-        NSError p2 = _ObjectCache._Create(typeof(NSError),args["error"] as string) as NSError;
-        callback(p0,p1,p2);
+        MFMailComposeResult result = (MFMailComposeResult)Enum.ToObject(typeof(MFMailComposeResult),args["result"]);
+        NSError error = _ObjectCache._Create(typeof(NSError),args["error"] as string) as NSError;
+        callback(controller,result,error);
       });
       return null;
     }

@@ -44,10 +44,10 @@ namespace TELREVIK.iOS.Native.MessageUI {
     static System.Object _set__messageComposeViewController_didFinishWithResult__handler_value_callback(Delegate _callbackGeneric,Dictionary<string,System.Object> args) {
       CoreXT.RunOnMainThread(()=> {
         Action<MFMessageComposeViewController, MessageComposeResult> callback = _callbackGeneric as Action<MFMessageComposeViewController, MessageComposeResult>;
-        MFMessageComposeViewController p0 = _ObjectCache._Create(typeof(MFMessageComposeViewController),args["controller"] as string) as MFMessageComposeViewController;
+        MFMessageComposeViewController controller = _ObjectCache._Create(typeof(MFMessageComposeViewController),args["controller"] as string) as MFMessageComposeViewController;
         // The result is mapped by numeric value. An unknown integer becomes an unnamed enum value.
-        MessageComposeResult p1 = (MessageComposeResult)Enum.ToObject(typeof(MessageComposeResult),args["result"]);
-        callback(p0,p1);
+        MessageComposeResult result = (MessageComposeResult)Enum.ToObject(typeof(MessageComposeResult),args["result"]);
+        callback(controller,result);
       });
       return null;
     }

@@ -58,8 +58,8 @@ namespace TELREVIK.iOS.Native.Social
 	      // The result is delivered on the main thread.
 	      CoreXT.RunOnMainThread(()=>{
 	        Action<SLComposeViewControllerResult> callback = _callbackGeneric as Action<SLComposeViewControllerResult>;
-	        SLComposeViewControllerResult p0 = (SLComposeViewControllerResult)Enum.ToObject(typeof(SLComposeViewControllerResult),args["result"]);
-	        callback(p0);
+	        SLComposeViewControllerResult result = (SLComposeViewControllerResult)Enum.ToObject(typeof(SLComposeViewControllerResult),args["result"]);
+	        callback(result);
 	      });
 	      return null;
 	    }

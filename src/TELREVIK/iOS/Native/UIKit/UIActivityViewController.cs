@@ -51,10 +51,10 @@ public class UIActivityViewController : UIViewController {
       CoreXT.RunOnMainThread(()=>{
         Action<string,bool> callback = _callbackGeneric as Action<string, bool>;
         // The cast uses "as", so activityType is null when the native side sends no string.
-        string p0 = args["activityType"] as string;
+        string activityType = args["activityType"] as string;
         // Convert.ChangeType accepts "completed" as a bool or as a convertible value.
-        bool p1 = (bool)Convert.ChangeType(args["completed"],typeof(bool));
-        callback(p0,p1);
+        bool completed = (bool)Convert.ChangeType(args["completed"],typeof(bool));
+        callback(activityType,completed);
       });
     return null;
   }
