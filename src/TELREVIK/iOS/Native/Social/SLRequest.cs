@@ -26,7 +26,7 @@ public partial class SLRequest : NSObject
 			// A null account is passed as an empty handle.
 			UP_SLRequest_set_account(
 				Uuid,
-				value != null ? (value as _IosBaseClass).Uuid : ""
+				value != null ? value.Uuid : ""
 			);
 		}
 	}
@@ -38,15 +38,15 @@ public partial class SLRequest : NSObject
 		Dictionary<object, object> parameters
 	)
 	{
-		string _rv = UP_SLRequest_requestForServiceType_requestMethod_URL_parameters_
+		string uuid = UP_SLRequest_requestForServiceType_requestMethod_URL_parameters_
 (
 			serviceType,
 			(int)requestMethod,
-			url != null ? (url as _IosBaseClass).Uuid : "",
+			url != null ? url.Uuid : "",
 			_Serializer._Serialize(parameters)
 		);
 
-		return _ObjectCache._Create(typeof(SLRequest), _rv) as SLRequest;
+		return _ObjectCache._Create(typeof(SLRequest), uuid) as SLRequest;
 	}
 
 	public virtual void PerformRequest(
@@ -59,7 +59,7 @@ public partial class SLRequest : NSObject
 (
 			Uuid,
 			handler != null ?
-				_CallbackCache._Add((_CallbackCache.HelperDelegate) _performRequestWithHandler__handler_callback, handler, this) : ""
+				_CallbackCache._Add(_performRequestWithHandler__handler_callback, handler, this) : ""
 		);
 	}
 
