@@ -63,13 +63,13 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
 		/// </summary>
 		public virtual void EnumerateGroups(uint types, Action<ALAssetsGroup, bool> enumerationBlock, Action<NSError> failureBlock)
 		{
-			UP_ALAssetsLibrary_enumerateGroupsWithTypes_usingBlock_failureBlock_(base.Uuid, types, /* begin callback1 */
+			UP_ALAssetsLibrary_enumerateGroupsWithTypes_usingBlock_failureBlock_(base.Uuid, types,
 			                                                       (enumerationBlock != null) 
 			                                                       ? _CallbackCache._Add(_enumerateGroupsWithTypes_usingBlock_failureBlock__enumerationBlock_callback, enumerationBlock, this)
-			                                                       : "", /* end callback1 */	/* begin callback2 */
+			                                                       : "",
 			                                                       (failureBlock != null) 
 			                                                       ? _CallbackCache._Add(_enumerateGroupsWithTypes_usingBlock_failureBlock__failureBlock_callback, failureBlock, this)
-			                                                       : "" /* end callback2 */	); 
+			                                                       : "");
 		}
 		private static object _enumerateGroupsWithTypes_usingBlock_failureBlock__enumerationBlock_callback (Delegate _callbackGeneric, Dictionary<string, object> args)
 		{
@@ -77,11 +77,11 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
 			// before the delegate is invoked.
 			TELREVIK.Core.CoreXT.RunOnMainThread(delegate {
 				var _callback = _callbackGeneric as Action<TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup, bool>;
-				TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup _arg0 = _ObjectCache._Create(/* type */ typeof(TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup), args["group"] as string) as TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup;
+				TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup group = _ObjectCache._Create(typeof(TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup), args["group"] as string) as TELREVIK.iOS.Native.AssetsLibrary.ALAssetsGroup;
 				// "stop" may come back as any convertible value, so it is converted rather than
 				// cast.
-				bool _arg1 = (bool)Convert.ChangeType(args["stop"], typeof(bool));
-				_callback(_arg0, _arg1);
+				bool stop = (bool)Convert.ChangeType(args["stop"], typeof(bool));
+				_callback(group, stop);
 			});
 			
 			return null;
@@ -90,8 +90,8 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
 		{
 			TELREVIK.Core.CoreXT.RunOnMainThread(delegate {
 				var _callback = _callbackGeneric as Action<TELREVIK.iOS.Native.Foundation.NSError>;
-				TELREVIK.iOS.Native.Foundation.NSError _arg0 = _ObjectCache._Create(/* type */ typeof(TELREVIK.iOS.Native.Foundation.NSError), args["error"] as string) as TELREVIK.iOS.Native.Foundation.NSError;
-				_callback(_arg0);
+				TELREVIK.iOS.Native.Foundation.NSError error = _ObjectCache._Create(typeof(TELREVIK.iOS.Native.Foundation.NSError), args["error"] as string) as TELREVIK.iOS.Native.Foundation.NSError;
+				_callback(error);
 			});
 			
 			return null;
@@ -102,12 +102,11 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
 		/// </summary>
 		public virtual void WriteImageDataToSavedPhotosAlbum(NSData imageData, Dictionary<object, object> metadata, Action<NSURL, NSError> completionBlock)
 		{
-			UP_ALAssetsLibrary_writeImageDataToSavedPhotosAlbum_metadata_completionBlock_(base.Uuid, /* begin arg1 */(imageData != null) ? imageData.Uuid : ""/* end arg1 */
-			                                                                , /* begin arg2 */_Serializer._Serialize(metadata)/* end arg2 */
-			                                                                , /* begin callback3 */
-			                                                       (completionBlock != null) 
+			UP_ALAssetsLibrary_writeImageDataToSavedPhotosAlbum_metadata_completionBlock_(base.Uuid, (imageData != null) ? imageData.Uuid : ""
+			                                                                , _Serializer._Serialize(metadata)
+			                                                                , (completionBlock != null)
 			                                                       ? _CallbackCache._Add(_writeImageDataToSavedPhotosAlbum_metadata_completionBlock__completionBlock_callback, completionBlock, this)
-			                                                       : "" /* end callback3 */			                                                       ); 
+			                                                       : "");
 		}
 		private static object _writeImageDataToSavedPhotosAlbum_metadata_completionBlock__completionBlock_callback (Delegate _callbackGeneric, Dictionary<string, object> args)
 		{
@@ -115,9 +114,9 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
 				var _callback = _callbackGeneric as Action<TELREVIK.iOS.Native.Foundation.NSURL, TELREVIK.iOS.Native.Foundation.NSError>;
 				// The URL and the error are both built from their keys on every call, and both are
 				// passed through.
-				TELREVIK.iOS.Native.Foundation.NSURL _arg0 = _ObjectCache._Create(/* type */ typeof(TELREVIK.iOS.Native.Foundation.NSURL), args["assetURL"] as string) as TELREVIK.iOS.Native.Foundation.NSURL;
-				TELREVIK.iOS.Native.Foundation.NSError _arg1 = _ObjectCache._Create(/* type */ typeof(TELREVIK.iOS.Native.Foundation.NSError), args["error"] as string) as TELREVIK.iOS.Native.Foundation.NSError;
-				_callback(_arg0, _arg1);
+				TELREVIK.iOS.Native.Foundation.NSURL assetURL = _ObjectCache._Create(typeof(TELREVIK.iOS.Native.Foundation.NSURL), args["assetURL"] as string) as TELREVIK.iOS.Native.Foundation.NSURL;
+				TELREVIK.iOS.Native.Foundation.NSError error = _ObjectCache._Create(typeof(TELREVIK.iOS.Native.Foundation.NSError), args["error"] as string) as TELREVIK.iOS.Native.Foundation.NSError;
+				_callback(assetURL, error);
 			});
 			
 			return null;
