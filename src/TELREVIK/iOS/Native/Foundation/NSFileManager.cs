@@ -35,8 +35,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 
 			// The native identifier is wrapped through the object cache; "as" yields null rather
 			// than throwing if the result is of another type.
-			var o = _ObjectCache._Create(typeof(NSFileManager), uuid);
-			return o as NSFileManager;
+			return _ObjectCache._Create(typeof(NSFileManager), uuid) as NSFileManager;
 		}
 		
 		public virtual object UbiquityIdentityToken() {

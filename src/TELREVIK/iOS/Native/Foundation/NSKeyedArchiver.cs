@@ -29,8 +29,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 
 			// The identifier is wrapped as NSData through the object cache; "as" gives null
 			// instead of an exception if the cached object has another type.
-			var o = _ObjectCache._Create(typeof(NSData), uuid);
-			return o as NSData;
+			return _ObjectCache._Create(typeof(NSData), uuid) as NSData;
 		}
 	}
 }

@@ -27,8 +27,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 			string uuid = UP_NSUbiquitousKeyValueStore_defaultStore();
 
 			// The shared store is wrapped through the object cache by its native identifier.
-			var o = _ObjectCache._Create(typeof(NSUbiquitousKeyValueStore), uuid);
-			return o as NSUbiquitousKeyValueStore;
+			return _ObjectCache._Create(typeof(NSUbiquitousKeyValueStore), uuid) as NSUbiquitousKeyValueStore;
 		}
 		
 		public virtual Dictionary<object, object> DictionaryRepresentation() {

@@ -24,8 +24,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 
 			// The shared defaults object is wrapped through the object cache by its native
 			// identifier; "as" yields null if the cached object is of another type.
-			var o = _ObjectCache._Create(typeof(NSUserDefaults), uuid);
-			return o as NSUserDefaults;
+			return _ObjectCache._Create(typeof(NSUserDefaults), uuid) as NSUserDefaults;
 		}
 
 		/// <summary>

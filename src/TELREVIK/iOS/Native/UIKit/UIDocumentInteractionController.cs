@@ -31,8 +31,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 			// A null url is sent as an empty identifier rather than null.
 			string uuid = UP_UIDocumentInteractionController_interactionControllerWithURL_(url != null ? url.Uuid : "");
 
-			var o = _ObjectCache._Create(typeof(UIDocumentInteractionController), uuid);
-			return o as UIDocumentInteractionController;
+			return _ObjectCache._Create(typeof(UIDocumentInteractionController), uuid) as UIDocumentInteractionController;
 		}
 
 		public virtual bool PresentOpenInMenu(

@@ -321,8 +321,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			var controller = _ObjectCache._Create(typeof(UIDocumentInteractionController), args["controller"] as string) as UIDocumentInteractionController;
 			// The Rect is serialized to go back across the native boundary. An override returning
 			// default(Rect) sends a zero-sized rectangle.
-			var ret = _Serializer._Serialize(_callback(controller));
-			return ret;
+			return _Serializer._Serialize(_callback(controller));
 		}
 
 		private static object _set__documentInteractionControllerViewControllerForPreview__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
@@ -331,8 +330,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			var controller = _ObjectCache._Create(typeof(UIDocumentInteractionController), args["controller"] as string) as UIDocumentInteractionController;
 			// A null UIViewController from the override is passed to the serializer as is.
 			// Whatever it produces for null is what the native side receives.
-			var ret = _Serializer._Serialize(_callback(controller));
-			return ret;
+			return _Serializer._Serialize(_callback(controller));
 		}
 
 		private static object _set__documentInteractionControllerViewForPreview__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
@@ -340,8 +338,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			var _callback = _callbackGeneric as System.Func<UIDocumentInteractionController, UIView>;
 			var controller = _ObjectCache._Create(typeof(UIDocumentInteractionController), args["controller"] as string) as UIDocumentInteractionController;
 			// Same as above for UIView: a null override result is serialized, not replaced.
-			var ret = _Serializer._Serialize(_callback(controller));
-			return ret;
+			return _Serializer._Serialize(_callback(controller));
 		}
 
 		private static object _set__documentInteractionControllerWillBeginPreview__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args)

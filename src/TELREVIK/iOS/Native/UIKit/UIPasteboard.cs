@@ -25,8 +25,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		public static UIPasteboard GeneralPasteboard() {
 			string uuid = UP_UIPasteboard_generalPasteboard();
 
-			var o = _ObjectCache._Create(typeof(UIPasteboard), uuid);
-			return o as UIPasteboard;
+			return _ObjectCache._Create(typeof(UIPasteboard), uuid) as UIPasteboard;
 		}
 		
 	}
