@@ -112,7 +112,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			// This has to be this class and not GetType(). The test below asks whether the method
 			// body comes from somewhere other than this class.
 			var thisType = typeof(UIDocumentInteractionControllerDelegate);
-			var staticSelectors = new List<string>();
+			var implementedSelectors = new List<string>();
 			// A delegate bound to a virtual method resolves to the most-derived override.
 			// DeclaringType therefore differs from thisType only when a subclass overrides
 			// DidEndSendingToApplication, and the same test repeats for every callback below.
@@ -123,61 +123,61 @@ namespace TELREVIK.iOS.Native.UIKit
 				_documentInteractionController_didEndSendingToApplication__handler = _documentInteractionController_didEndSendingToApplication__handler_ref;
 				// Selector strings must match the Objective-C selector names exactly, trailing
 				// colons included. A misspelt name registers a selector that is never called.
-				staticSelectors.Add("documentInteractionController:didEndSendingToApplication:");
+				implementedSelectors.Add("documentInteractionController:didEndSendingToApplication:");
 			}
 			if (new Action<UIDocumentInteractionController, string>(WillBeginSendingToApplication).Method.DeclaringType != thisType) {
 				_documentInteractionController_willBeginSendingToApplication__handler_ref = WillBeginSendingToApplication;
 				_documentInteractionController_willBeginSendingToApplication__handler = _documentInteractionController_willBeginSendingToApplication__handler_ref;
-				staticSelectors.Add("documentInteractionController:willBeginSendingToApplication:");
+				implementedSelectors.Add("documentInteractionController:willBeginSendingToApplication:");
 			}
 			if (new Action<UIDocumentInteractionController>(DidDismissOpenInMenu).Method.DeclaringType != thisType) {
 				_documentInteractionControllerDidDismissOpenInMenu__handler_ref = DidDismissOpenInMenu;
 				_documentInteractionControllerDidDismissOpenInMenu__handler = _documentInteractionControllerDidDismissOpenInMenu__handler_ref;
-				staticSelectors.Add("documentInteractionControllerDidDismissOpenInMenu:");
+				implementedSelectors.Add("documentInteractionControllerDidDismissOpenInMenu:");
 			}
 			if (new Action<UIDocumentInteractionController>(DidDismissOptionsMenu).Method.DeclaringType != thisType) {
 				_documentInteractionControllerDidDismissOptionsMenu__handler_ref = DidDismissOptionsMenu;
 				_documentInteractionControllerDidDismissOptionsMenu__handler = _documentInteractionControllerDidDismissOptionsMenu__handler_ref;
-				staticSelectors.Add("documentInteractionControllerDidDismissOptionsMenu:");
+				implementedSelectors.Add("documentInteractionControllerDidDismissOptionsMenu:");
 			}
 			if (new Action<UIDocumentInteractionController>(DidEndPreview).Method.DeclaringType != thisType) {
 				_documentInteractionControllerDidEndPreview__handler_ref = DidEndPreview;
 				_documentInteractionControllerDidEndPreview__handler = _documentInteractionControllerDidEndPreview__handler_ref;
-				staticSelectors.Add("documentInteractionControllerDidEndPreview:");
+				implementedSelectors.Add("documentInteractionControllerDidEndPreview:");
 			}
 			if (new Func<UIDocumentInteractionController, Rect>(RectForPreview).Method.DeclaringType != thisType) {
 				_documentInteractionControllerRectForPreview__handler_ref = RectForPreview;
 				_documentInteractionControllerRectForPreview__handler = _documentInteractionControllerRectForPreview__handler_ref;
-				staticSelectors.Add("documentInteractionControllerRectForPreview:");
+				implementedSelectors.Add("documentInteractionControllerRectForPreview:");
 			}
 			if (new Func<UIDocumentInteractionController, UIViewController>(ViewControllerForPreview).Method.DeclaringType != thisType) {
 				_documentInteractionControllerViewControllerForPreview__handler_ref = ViewControllerForPreview;
 				_documentInteractionControllerViewControllerForPreview__handler = _documentInteractionControllerViewControllerForPreview__handler_ref;
-				staticSelectors.Add("documentInteractionControllerViewControllerForPreview:");
+				implementedSelectors.Add("documentInteractionControllerViewControllerForPreview:");
 			}
 			if (new Func<UIDocumentInteractionController, UIView>(ViewForPreview).Method.DeclaringType != thisType) {
 				_documentInteractionControllerViewForPreview__handler_ref = ViewForPreview;
 				_documentInteractionControllerViewForPreview__handler = _documentInteractionControllerViewForPreview__handler_ref;
-				staticSelectors.Add("documentInteractionControllerViewForPreview:");
+				implementedSelectors.Add("documentInteractionControllerViewForPreview:");
 			}
 			if (new Action<UIDocumentInteractionController>(WillBeginPreview).Method.DeclaringType != thisType) {
 				_documentInteractionControllerWillBeginPreview__handler_ref = WillBeginPreview;
 				_documentInteractionControllerWillBeginPreview__handler = _documentInteractionControllerWillBeginPreview__handler_ref;
-				staticSelectors.Add("documentInteractionControllerWillBeginPreview:");
+				implementedSelectors.Add("documentInteractionControllerWillBeginPreview:");
 			}
 			if (new Action<UIDocumentInteractionController>(WillPresentOpenInMenu).Method.DeclaringType != thisType) {
 				_documentInteractionControllerWillPresentOpenInMenu__handler_ref = WillPresentOpenInMenu;
 				_documentInteractionControllerWillPresentOpenInMenu__handler = _documentInteractionControllerWillPresentOpenInMenu__handler_ref;
-				staticSelectors.Add("documentInteractionControllerWillPresentOpenInMenu:");
+				implementedSelectors.Add("documentInteractionControllerWillPresentOpenInMenu:");
 			}
 			if (new Action<UIDocumentInteractionController>(WillPresentOptionsMenu).Method.DeclaringType != thisType) {
 				_documentInteractionControllerWillPresentOptionsMenu__handler_ref = WillPresentOptionsMenu;
 				_documentInteractionControllerWillPresentOptionsMenu__handler = _documentInteractionControllerWillPresentOptionsMenu__handler_ref;
-				staticSelectors.Add("documentInteractionControllerWillPresentOptionsMenu:");
+				implementedSelectors.Add("documentInteractionControllerWillPresentOptionsMenu:");
 			}
 			// When nothing is overridden, no optional selectors are sent at all.
-			if (staticSelectors.Count > 0) {
-				UP_ProtocolBase_add_optionals(Uuid, _Serializer._Serialize(staticSelectors));
+			if (implementedSelectors.Count > 0) {
+				UP_ProtocolBase_add_optionals(Uuid, _Serializer._Serialize(implementedSelectors));
 			}
 		}
 
