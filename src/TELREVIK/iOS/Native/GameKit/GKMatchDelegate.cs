@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using TELREVIK.Core;
 
@@ -80,7 +79,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			// The bound virtual method's declaring type differs from this base type only when a
 			// subclass overrides DidFail. So only overridden callbacks get a native handler and
 			// are listed as implemented optionals; otherwise the native default stays in place.
-			if(((MemberInfo)(new Action<GKMatch,NSError>(DidFail)).Method).DeclaringType != thisType) {
+			if(new Action<GKMatch,NSError>(DidFail).Method.DeclaringType != thisType) {
 				// - (void) match:(GKMatch *)match didFailWithError:(NSError *)error;
 				_match_didFailWithError__handler_ref = new Action<GKMatch,NSError>(DidFail);
 				// Assigning through the setter registers the delegate in _CallbackCache and passes
@@ -95,14 +94,14 @@ namespace TELREVIK.iOS.Native.GameKit {
 			// names list.
 			_match_didReceiveData_fromPlayer__handler = _match_didReceiveData_fromPlayer__handler_ref;
 
-			if(((MemberInfo)(new Action<GKMatch,string,GKPlayerConnectionState>(PlayerDidChangeState)).Method).DeclaringType != thisType) {
+			if(new Action<GKMatch,string,GKPlayerConnectionState>(PlayerDidChangeState).Method.DeclaringType != thisType) {
 				// - (void) match:(GKMatch *)match player:(NSString *)playerID didChangeState:(GKPlayerConnectionState)state;
 				_match_player_didChangeState__handler_ref = new Action<GKMatch,string,GKPlayerConnectionState>(PlayerDidChangeState);
 				_match_player_didChangeState__handler = _match_player_didChangeState__handler_ref;
 				newImplementedMethodNames.Add("match:player:didChangeState:");
 			}
 
-			if(((MemberInfo)(new Func<GKMatch,string,bool>(ShouldReinvitePlayer)).Method).DeclaringType != thisType) {
+			if(new Func<GKMatch,string,bool>(ShouldReinvitePlayer).Method.DeclaringType != thisType) {
 				// - (BOOL) match:(GKMatch *)match shouldReinvitePlayer:(NSString *)playerID;
 				_match_shouldReinvitePlayer__handler_ref = new Func<GKMatch,string,bool>(ShouldReinvitePlayer);
 				_match_shouldReinvitePlayer__handler = _match_shouldReinvitePlayer__handler_ref;
@@ -184,8 +183,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			Func<GKMatch,string,bool> _callback = _callbackGeneric as Func<GKMatch,string,bool>;
 			var match = _ObjectCache._Create(typeof(GKMatch), args["match"] as string) as GKMatch;
 			var playerID = args["playerID"] as string;
-			string retValue = _Serializer._Serialize(_callback(match, playerID));
-			return retValue;
+			return _Serializer._Serialize(_callback(match, playerID));
 		}
 
 		#endregion
