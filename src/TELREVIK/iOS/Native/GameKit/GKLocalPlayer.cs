@@ -78,8 +78,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public static GKLocalPlayer LocalPlayer ()
 		{
 			// Each call wraps the native singleton's key through the object cache.
-			var _uuid = UP_GKLocalPlayer_localPlayer ();
-			return _ObjectCache._Create (typeof(GKLocalPlayer), _uuid) as GKLocalPlayer;
+			return _ObjectCache._Create (typeof(GKLocalPlayer), UP_GKLocalPlayer_localPlayer ()) as GKLocalPlayer;
 		}
 
 		/// <summary>

@@ -142,11 +142,11 @@ namespace TELREVIK.iOS.Native.GameKit
 		public virtual GKVoiceChat VoiceChat (string name)
 		{
 			// The returned wrapper is built from the native key for the named chat.
-			var _uuid = UP_GKMatch_voiceChatWithName_ (
+			var uuid = UP_GKMatch_voiceChatWithName_ (
 				this.Uuid, // me
 				name // name
 			);
-			return _ObjectCache._Create (typeof(GKVoiceChat), _uuid) as GKVoiceChat;
+			return _ObjectCache._Create (typeof(GKVoiceChat), uuid) as GKVoiceChat;
 		}
 	}
 }

@@ -57,8 +57,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public static GKMatchmaker SharedMatchmaker ()
 		{
 			// Wraps the shared native matchmaker through the object cache on every call.
-			var _uuid = UP_GKMatchmaker_sharedMatchmaker ();
-			return _ObjectCache._Create (typeof(GKMatchmaker), _uuid) as GKMatchmaker;
+			return _ObjectCache._Create (typeof(GKMatchmaker), UP_GKMatchmaker_sharedMatchmaker ()) as GKMatchmaker;
 		}
 
 		/// <summary>

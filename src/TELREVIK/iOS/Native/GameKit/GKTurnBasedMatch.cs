@@ -22,8 +22,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public virtual GKTurnBasedParticipant currentParticipant {
 			get {
 				// Read from the native side on each access and wrapped through the object cache.
-				var _uuid = UP_GKTurnBasedMatch_get_currentParticipant (this.Uuid);
-				return _ObjectCache._Create (typeof(GKTurnBasedParticipant), _uuid) as GKTurnBasedParticipant;
+				return _ObjectCache._Create (typeof(GKTurnBasedParticipant), UP_GKTurnBasedMatch_get_currentParticipant (this.Uuid)) as GKTurnBasedParticipant;
 			}
 		}
 		
