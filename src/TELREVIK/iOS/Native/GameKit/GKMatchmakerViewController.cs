@@ -28,20 +28,20 @@ namespace TELREVIK.iOS.Native.GameKit {
 
 		public GKMatchmakerViewController(GKInvite invite) : base(_newHelper) {
 			// A null invite is passed to the native side as an empty string.
-			string retVal = UP_GKMatchmakerViewController_alloc_initWithInvite_("GKMatchmakerViewController", (invite == null)? "" : invite.Uuid);
+			string uuid = UP_GKMatchmakerViewController_alloc_initWithInvite_("GKMatchmakerViewController", (invite == null)? "" : invite.Uuid);
 			// A null or empty identifier means native init failed; _uuid is then left null, so no
 			// native object is bound.
-			if(retVal != null && retVal.Length > 0) {
-				_Init("GKMatchmakerViewController", retVal);
+			if(uuid != null && uuid.Length > 0) {
+				_Init("GKMatchmakerViewController", uuid);
 			}
 			else {
 				_uuid = null;
 			}
 		}
 		public GKMatchmakerViewController(GKMatchRequest request) : base(_newHelper) {
-			string retVal = UP_GKMatchmakerViewController_alloc_initWithMatchRequest_("GKMatchmakerViewController", (request == null)? "" : request.Uuid);
-			if(retVal != null && retVal.Length > 0) {
-				_Init("GKMatchmakerViewController", retVal);
+			string uuid = UP_GKMatchmakerViewController_alloc_initWithMatchRequest_("GKMatchmakerViewController", (request == null)? "" : request.Uuid);
+			if(uuid != null && uuid.Length > 0) {
+				_Init("GKMatchmakerViewController", uuid);
 			}
 			else {
 				_uuid = null;

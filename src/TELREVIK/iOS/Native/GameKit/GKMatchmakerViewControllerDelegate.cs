@@ -99,7 +99,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 		{
 			base._InitImplementedMethods();
             // Used to check which optional methods a subclass overrides.
-            Type t = typeof(GKMatchmakerViewControllerDelegate);
+            Type thisType = typeof(GKMatchmakerViewControllerDelegate);
             List<string> optionals = new List<string>();
 		
 			// DidFail and WasCancelled are abstract, so they are always registered and never
@@ -110,21 +110,21 @@ namespace TELREVIK.iOS.Native.GameKit {
 			// A delegate bound to a virtual method reports the most-derived override. If the
 			// declaring type is still this base class, the method was not overridden, so the
 			// selector is neither registered nor listed.
-			if (new Action<GKMatchmakerViewController, GKMatch>(DidFindMatch).Method.DeclaringType != t)
+			if (new Action<GKMatchmakerViewController, GKMatch>(DidFindMatch).Method.DeclaringType != thisType)
 			{
 				_matchmakerViewController_didFindMatch__handler_ref = DidFindMatch;
 				_matchmakerViewController_didFindMatch__handler = _matchmakerViewController_didFindMatch__handler_ref;
 				optionals.Add("matchmakerViewController:didFindMatch:");
 			}
 			
-			if (new Action<GKMatchmakerViewController, object[]>(DidFindPlayers).Method.DeclaringType != t)
+			if (new Action<GKMatchmakerViewController, object[]>(DidFindPlayers).Method.DeclaringType != thisType)
 			{
 				_matchmakerViewController_didFindPlayers__handler_ref = DidFindPlayers;
 				_matchmakerViewController_didFindPlayers__handler = _matchmakerViewController_didFindPlayers__handler_ref;
 				optionals.Add("matchmakerViewController:didFindPlayers:");
 			}
 			
-			if (new Action<GKMatchmakerViewController, string>(DidReceiveAcceptFromHostedPlayer).Method.DeclaringType != t)
+			if (new Action<GKMatchmakerViewController, string>(DidReceiveAcceptFromHostedPlayer).Method.DeclaringType != thisType)
 			{
 				_matchmakerViewController_didReceiveAcceptFromHostedPlayer__handler_ref = DidReceiveAcceptFromHostedPlayer;
 				_matchmakerViewController_didReceiveAcceptFromHostedPlayer__handler = _matchmakerViewController_didReceiveAcceptFromHostedPlayer__handler_ref;
