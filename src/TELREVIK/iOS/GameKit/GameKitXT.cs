@@ -32,9 +32,9 @@ namespace TELREVIK.iOS.GameKit
 		/// </summary>
 		public static void ReportScore(string leaderboardID, long score)
 		{
-			GKScore s = new GKScore(leaderboardID);
-			s.value = score;
-			s.ReportScore(null);
+			GKScore leaderboardScore = new GKScore(leaderboardID);
+			leaderboardScore.value = score;
+			leaderboardScore.ReportScore(null);
 		}
 		
 		public static void ShowBanner(string title, string message)
