@@ -53,7 +53,6 @@ namespace TELREVIK.iOS.Native.GameKit
 				var _callback = _callbackGeneric as System.Action<UIViewController, NSError>;
 				var viewController = _ObjectCache._Create (typeof(UIViewController), args["viewController"] as string) as UIViewController;
 				var error = _ObjectCache._Create (typeof(NSError), args["error"] as string) as NSError;
-				// Our parsed arguments.
 				_callback(viewController, error);
 			});
 			return null;

@@ -40,7 +40,6 @@ namespace TELREVIK.iOS.Native.GameKit
 				var acceptedInvite = _ObjectCache._Create (typeof(GKInvite), args["acceptedInvite"] as string) as GKInvite;
 				// playerIDsToInvite arrives serialized and becomes null if it is not an array.
 				var playerIDsToInvite = _Serializer._Deserialize (args["playerIDsToInvite"]) as object[];
-				// Our parsed arguments.
 				_callback(acceptedInvite, playerIDsToInvite);
 			});
 			return null;

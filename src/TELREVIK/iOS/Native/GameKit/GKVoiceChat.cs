@@ -52,7 +52,6 @@ namespace TELREVIK.iOS.Native.GameKit
 				// state arrives boxed. Enum.ToObject needs an integral value and passes unnamed
 				// numbers through unchanged.
 				var state = (GKVoiceChatPlayerState)System.Enum.ToObject(typeof(GKVoiceChatPlayerState), args["state"]);
-				// Our parsed arguments.
 				_callback(playerID, state);
 			});
 			return null;
