@@ -53,7 +53,6 @@ namespace TELREVIK.iOS.Native.GameKit
 				var _callback = _callbackGeneric as System.Action<UIViewController, NSError>;
 				var viewController = _ObjectCache._Create (typeof(UIViewController), args["viewController"] as string) as UIViewController;
 				var error = _ObjectCache._Create (typeof(NSError), args["error"] as string) as NSError;
-				// Our parsed arguments.
 				_callback(viewController, error);
 			});
 			return null;
@@ -78,8 +77,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public static GKLocalPlayer LocalPlayer ()
 		{
 			// Each call wraps the native singleton's key through the object cache.
-			var _uuid = UP_GKLocalPlayer_localPlayer ();
-			return _ObjectCache._Create (typeof(GKLocalPlayer), _uuid) as GKLocalPlayer;
+			return _ObjectCache._Create (typeof(GKLocalPlayer), UP_GKLocalPlayer_localPlayer ()) as GKLocalPlayer;
 		}
 
 		/// <summary>

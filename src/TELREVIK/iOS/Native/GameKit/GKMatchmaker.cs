@@ -40,7 +40,6 @@ namespace TELREVIK.iOS.Native.GameKit
 				var acceptedInvite = _ObjectCache._Create (typeof(GKInvite), args["acceptedInvite"] as string) as GKInvite;
 				// playerIDsToInvite arrives serialized and becomes null if it is not an array.
 				var playerIDsToInvite = _Serializer._Deserialize (args["playerIDsToInvite"]) as object[];
-				// Our parsed arguments.
 				_callback(acceptedInvite, playerIDsToInvite);
 			});
 			return null;
@@ -57,8 +56,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public static GKMatchmaker SharedMatchmaker ()
 		{
 			// Wraps the shared native matchmaker through the object cache on every call.
-			var _uuid = UP_GKMatchmaker_sharedMatchmaker ();
-			return _ObjectCache._Create (typeof(GKMatchmaker), _uuid) as GKMatchmaker;
+			return _ObjectCache._Create (typeof(GKMatchmaker), UP_GKMatchmaker_sharedMatchmaker ()) as GKMatchmaker;
 		}
 
 		/// <summary>
