@@ -174,10 +174,7 @@ public class Fuel : MonoBehaviour
             }
             else
             {
-                int timeLeftTemp;
-                timeLeftTemp = default(int);
-                timeLeftTemp = ((int)(timeLeft + 1));
-                timeLeft = timeLeftTemp;
+                timeLeft = (int)(timeLeft + 1);
             }
         }
         else
