@@ -249,24 +249,24 @@ public class Fuel : MonoBehaviour
     public virtual string TimeRemaining()
     {
         string vString;
-        int timePassed;
-        timePassed = ((int)(timeLeft));
+        int secondsLeft;
+        secondsLeft = ((int)(timeLeft));
         vString = null;
-        if (timePassed > 59)
+        if (secondsLeft > 59)
         {
-            vString += timePassed / 60 + "";
+            vString += secondsLeft / 60 + "";
         }
-        if (timePassed >= 0)
+        if (secondsLeft >= 0)
         {
-            string system;
-            system = ((int)(timePassed % 60)).ToString();
-            if (system.Length < 2)
+            string seconds;
+            seconds = (secondsLeft % 60).ToString();
+            if (seconds.Length < 2)
             {
-                vString += "0" + system;
+                vString += "0" + seconds;
             }
             else
             {
-                vString += system;
+                vString += seconds;
             }
         }
         return vString;
