@@ -71,9 +71,7 @@ public class Fuel : MonoBehaviour
 
     public virtual void Update()
     {
-        bool bTrue;
-        bTrue = true;
-        if (refuel == bTrue)
+        if (refuel == true)
         {
             // rozdil is the shortfall from a full tank: timeLeft 150000 gives rozdil 50000 and
             // refills to 200000. Once filled, nothing is short, so the runs take nothing off.
@@ -81,7 +79,7 @@ public class Fuel : MonoBehaviour
             timeLeft += rozdil;
             rozdil = 0;
             emptyFuel = false;
-            if (Refuel_button_script.refuelBtnPressed == bTrue&&refuel==bTrue)
+            if (Refuel_button_script.refuelBtnPressed == true&&refuel==true)
             {
                 UpdateTimerGui();
             }
@@ -102,7 +100,7 @@ public class Fuel : MonoBehaviour
             // creeps.
             if (Refuel_button_script.refuelBtnPressed == true)
             {
-                if (fuelFlows == bTrue)
+                if (fuelFlows == true)
                 {
                     StartCoroutine(CheckTime());
                     TimeRemaining();
@@ -148,12 +146,10 @@ public class Fuel : MonoBehaviour
     /// </summary>
     private IEnumerator CheckTime()
     {
-        bool bTrue;
-        bTrue = true;
         timeLeft -= rozdil;
         if (timeLeft > 0)
         {
-            if (fuelFlows == bTrue)
+            if (fuelFlows == true)
             {
                 UpdateTimerGui();
                 yield return new WaitForSeconds(1);
@@ -206,7 +202,7 @@ public class Fuel : MonoBehaviour
             }
             // The rotor winds down only in the sim level. From above 0.4 it steps to 0.5, 0.25 and
             // 0.1 over about four seconds; otherwise to 0.1, 0.05 and 0 over about three.
-            if (GUI_rotor.simLevel == bTrue)
+            if (GUI_rotor.simLevel == true)
             {
                 if (helicopter_script.rotor_Velocity > 0.4f)
                 {

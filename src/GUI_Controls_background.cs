@@ -168,10 +168,8 @@ public class GUI_Controls_background : MonoBehaviour
 
     public virtual void Update()
     {
-        bool bTrue;
-        bTrue = true;
         // This is checked every frame, so the backdrop follows freeflight both on and off.
-        if (ControlsInfo.freeflight == bTrue)
+        if (ControlsInfo.freeflight == true)
         {
             guiTexture.enabled = true;
         }

@@ -285,10 +285,8 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
 
     public virtual void Update()
     {
-        bool bTrue;
-        bTrue = true;
         // This is checked every frame, so the frame hides as soon as inFlir clears.
-        if (Flir_script.inFlir == bTrue)
+        if (Flir_script.inFlir == true)
         {
             guiTexture.enabled = true;
         }
