@@ -33,10 +33,9 @@ public class apache_gun : MonoBehaviour
 	
 	
 	public virtual void  Update (){
-		bool a = true;
 		// One shot per tap: shooting is cleared after firing. If the delay has not elapsed, the
 		// tap stays pending and fires once it has.
-		if(GUI_gun.shooting == a){
+		if(GUI_gun.shooting == true){
         if(weapon_Fire_Timer >= weapon_Fire_Delay)  //fire only when the timer has reached next fire time
         {
 		
@@ -45,9 +44,9 @@ public class apache_gun : MonoBehaviour
 	if (bullet_amount > 0){
 		
 		// The spawn point and aim rotation depend on the view: FLIR, cockpit, or outside both.
-		if(Flir_script.inFlir == a){
+		if(Flir_script.inFlir == true){
 			
-			if (minigun.active == a){
+			if (minigun.active == true){
 			// The force uses this object's forward, not the camera rotation given to the bullet.
 			bullet = (Transform)Instantiate(bulletPrefab, GameObject.Find("spawnPoint").transform.position, minigun.transform.rotation);
 			bullet.rigidbody.AddForce (transform.forward * 1000);
@@ -55,9 +54,9 @@ public class apache_gun : MonoBehaviour
 			
 		}
 		
-			else if(Flir_script.inCockpit == a){
+			else if(Flir_script.inCockpit == true){
 			
-				if(minigunCockpit.active == a){
+				if(minigunCockpit.active == true){
 				bullet = (Transform)Instantiate(bulletPrefab, GameObject.Find("spawnPoint_Cockpit").transform.position, minigunCockpit.transform.rotation);
 				bullet.rigidbody.AddForce (transform.forward * 1000);
 				}

@@ -42,10 +42,9 @@ public class apache_rockets : MonoBehaviour
 
 
 	public virtual void  Update (){
-		bool a = true;
 		// A tap stays pending until the delay has passed. With no rockets left it is never
 		// cleared.
-		if(GUI_rockets.shooting == a){
+		if(GUI_rockets.shooting == true){
         if(weapon_Fire_Timer >= weapon_Fire_Delay)  //fire only when the timer has reached next fire time
         {
 		
