@@ -7,28 +7,28 @@ public class Tutorial_unactive : MonoBehaviour
 	/// the authored size.
 	/// </summary>
 	public virtual void  Start (){
-		float A = 0;
-		float E = 0;
-		A = guiTexture.pixelInset.width;
-		E = guiTexture.pixelInset.height;
+		float width = 0;
+		float height = 0;
+		width = guiTexture.pixelInset.width;
+		height = guiTexture.pixelInset.height;
 		if(Screen.width == 2048){
-			float i = A* 2;
-			Rect t = guiTexture.pixelInset; t.width = i; guiTexture.pixelInset = t;
-			float w = E* 2;
-			Rect x = guiTexture.pixelInset; x.height = w; guiTexture.pixelInset = x;
+			float scaledWidth = width* 2;
+			Rect wider = guiTexture.pixelInset; wider.width = scaledWidth; guiTexture.pixelInset = wider;
+			float scaledHeight = height* 2;
+			Rect taller = guiTexture.pixelInset; taller.height = scaledHeight; guiTexture.pixelInset = taller;
 		}
 		else if(Screen.width == 2732){
 			// For example, a 100 px wide inset becomes 270 px wide at screen width 2732.
-			float y = A* 2.7f;
-			Rect z = guiTexture.pixelInset; z.width = y; guiTexture.pixelInset = z;
-			float aka = E* 2.7f;
-			Rect by = guiTexture.pixelInset; by.height = aka; guiTexture.pixelInset = by;
+			float scaledWidth = width* 2.7f;
+			Rect wider = guiTexture.pixelInset; wider.width = scaledWidth; guiTexture.pixelInset = wider;
+			float scaledHeight = height* 2.7f;
+			Rect taller = guiTexture.pixelInset; taller.height = scaledHeight; guiTexture.pixelInset = taller;
 		}
 		if(Screen.width == 1136){
-			float ft = A* 1.14f;
-			Rect fy = guiTexture.pixelInset; fy.width = ft; guiTexture.pixelInset = fy;
-			float fu = E* 1.14f;
-			Rect fe = guiTexture.pixelInset; fe.height = fu; guiTexture.pixelInset = fe;
+			float scaledWidth = width* 1.14f;
+			Rect wider = guiTexture.pixelInset; wider.width = scaledWidth; guiTexture.pixelInset = wider;
+			float scaledHeight = height* 1.14f;
+			Rect taller = guiTexture.pixelInset; taller.height = scaledHeight; guiTexture.pixelInset = taller;
 		}
 	}
 	

@@ -4,25 +4,25 @@ public class Twitter : MonoBehaviour
 {
 	public virtual void  Start (){
 		
-		float A = 0;
-		float E = 0;
-		A = guiTexture.pixelInset.width;
-		E = guiTexture.pixelInset.height;
+		float width = 0;
+		float height = 0;
+		width = guiTexture.pixelInset.width;
+		height = guiTexture.pixelInset.height;
 	 
 		// Any width above 2000 doubles the size. Width 1920 uses 1.69 instead, so a 100 px inset
 		// becomes 169 px.
 		if (Screen.width > 2000) {
-		float i = A * 2;
-		Rect t = guiTexture.pixelInset; t.width = i;  guiTexture.pixelInset = t;
-		float w = E * 2; 
-		Rect x = guiTexture.pixelInset; x.height = w; guiTexture.pixelInset = x;
+		float scaledWidth = width * 2;
+		Rect wider = guiTexture.pixelInset; wider.width = scaledWidth;  guiTexture.pixelInset = wider;
+		float scaledHeight = height * 2; 
+		Rect taller = guiTexture.pixelInset; taller.height = scaledHeight; guiTexture.pixelInset = taller;
 		}
 	 
 		if (Screen.width == 1920) {
-		float y = A * 1.69f;
-		Rect z = guiTexture.pixelInset; z.width = y; guiTexture.pixelInset = z;
-		float aka = E * 1.69f;
-		Rect by = guiTexture.pixelInset; by.height = aka;  guiTexture.pixelInset = by;
+		float scaledWidth = width * 1.69f;
+		Rect wider = guiTexture.pixelInset; wider.width = scaledWidth; guiTexture.pixelInset = wider;
+		float scaledHeight = height * 1.69f;
+		Rect taller = guiTexture.pixelInset; taller.height = scaledHeight;  guiTexture.pixelInset = taller;
 		}
 	}
 	 
