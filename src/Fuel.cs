@@ -244,13 +244,13 @@ public class Fuel : MonoBehaviour
     /// </summary>
     public virtual string TimeRemaining()
     {
-        string vString;
+        string formatted;
         int secondsLeft;
         secondsLeft = ((int)(timeLeft));
-        vString = null;
+        formatted = null;
         if (secondsLeft > 59)
         {
-            vString += secondsLeft / 60 + "";
+            formatted += secondsLeft / 60 + "";
         }
         if (secondsLeft >= 0)
         {
@@ -258,14 +258,14 @@ public class Fuel : MonoBehaviour
             seconds = (secondsLeft % 60).ToString();
             if (seconds.Length < 2)
             {
-                vString += "0" + seconds;
+                formatted += "0" + seconds;
             }
             else
             {
-                vString += seconds;
+                formatted += seconds;
             }
         }
-        return vString;
+        return formatted;
     }
 
     public virtual void Main()
