@@ -71,9 +71,7 @@ public class Fuel : MonoBehaviour
 
     public virtual void Update()
     {
-        bool bTrue;
-        bTrue = true;
-        if (refuel == bTrue)
+        if (refuel == true)
         {
             // rozdil is the shortfall from a full tank: timeLeft 150000 gives rozdil 50000 and
             // refills to 200000. Once filled, nothing is short, so the runs take nothing off.
@@ -81,7 +79,7 @@ public class Fuel : MonoBehaviour
             timeLeft += rozdil;
             rozdil = 0;
             emptyFuel = false;
-            if (Refuel_button_script.refuelBtnPressed == bTrue&&refuel==bTrue)
+            if (Refuel_button_script.refuelBtnPressed == true&&refuel==true)
             {
                 UpdateTimerGui();
             }
@@ -102,7 +100,7 @@ public class Fuel : MonoBehaviour
             // creeps.
             if (Refuel_button_script.refuelBtnPressed == true)
             {
-                if (fuelFlows == bTrue)
+                if (fuelFlows == true)
                 {
                     StartCoroutine(CheckTime());
                     TimeRemaining();
@@ -148,12 +146,10 @@ public class Fuel : MonoBehaviour
     /// </summary>
     private IEnumerator CheckTime()
     {
-        bool bTrue;
-        bTrue = true;
         timeLeft -= rozdil;
         if (timeLeft > 0)
         {
-            if (fuelFlows == bTrue)
+            if (fuelFlows == true)
             {
                 UpdateTimerGui();
                 yield return new WaitForSeconds(1);
@@ -174,10 +170,7 @@ public class Fuel : MonoBehaviour
             }
             else
             {
-                int timeLeftTemp;
-                timeLeftTemp = default(int);
-                timeLeftTemp = ((int)(timeLeft + 1));
-                timeLeft = timeLeftTemp;
+                timeLeft = (int)(timeLeft + 1);
             }
         }
         else
@@ -209,7 +202,7 @@ public class Fuel : MonoBehaviour
             }
             // The rotor winds down only in the sim level. From above 0.4 it steps to 0.5, 0.25 and
             // 0.1 over about four seconds; otherwise to 0.1, 0.05 and 0 over about three.
-            if (GUI_rotor.simLevel == bTrue)
+            if (GUI_rotor.simLevel == true)
             {
                 if (helicopter_script.rotor_Velocity > 0.4f)
                 {
@@ -251,28 +244,28 @@ public class Fuel : MonoBehaviour
     /// </summary>
     public virtual string TimeRemaining()
     {
-        string vString;
-        int timePassed;
-        timePassed = ((int)(timeLeft));
-        vString = null;
-        if (timePassed > 59)
+        string formatted;
+        int secondsLeft;
+        secondsLeft = ((int)(timeLeft));
+        formatted = null;
+        if (secondsLeft > 59)
         {
-            vString += timePassed / 60 + "";
+            formatted += secondsLeft / 60 + "";
         }
-        if (timePassed >= 0)
+        if (secondsLeft >= 0)
         {
-            string system;
-            system = ((int)(timePassed % 60)).ToString();
-            if (system.Length < 2)
+            string seconds;
+            seconds = (secondsLeft % 60).ToString();
+            if (seconds.Length < 2)
             {
-                vString += "0" + system;
+                formatted += "0" + seconds;
             }
             else
             {
-                vString += system;
+                formatted += seconds;
             }
         }
-        return vString;
+        return formatted;
     }
 
     public virtual void Main()
