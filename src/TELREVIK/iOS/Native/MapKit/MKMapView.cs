@@ -377,10 +377,10 @@ namespace TELREVIK.iOS.Native.MapKit
             return _Serializer._Deserialize (UP_MKMapView_get_annotations(Uuid)) as object[];
         } }
         public virtual MKMapViewDelegate Delegate { get {
-            var value = UP_MKMapView_get_delegate(Uuid);
+            var handle = UP_MKMapView_get_delegate(Uuid);
             // Every get crosses to native and wraps the returned id through _ObjectCache, so no
             // delegate is held on the managed side here.
-            return _ObjectCache._Create (typeof(MKMapViewDelegate), value) as MKMapViewDelegate;
+            return _ObjectCache._Create (typeof(MKMapViewDelegate), handle) as MKMapViewDelegate;
         } set {
             // A null delegate is sent as an empty string.
             UP_MKMapView_set_delegate(Uuid, 
@@ -394,9 +394,9 @@ namespace TELREVIK.iOS.Native.MapKit
         }
 		public virtual MKAnnotationView DequeueReusableAnnotationView(string identifier)
         {
-            var value = UP_MKMapView_dequeueReusableAnnotationViewWithIdentifier_(Uuid, identifier);
+            var handle = UP_MKMapView_dequeueReusableAnnotationViewWithIdentifier_(Uuid, identifier);
             // The returned id is wrapped as an MKAnnotationView through _ObjectCache.
-            return _ObjectCache._Create (typeof(MKAnnotationView), value) as MKAnnotationView;
+            return _ObjectCache._Create (typeof(MKAnnotationView), handle) as MKAnnotationView;
         }
 		public virtual void RemoveAnnotations(object[] annotations)
         {

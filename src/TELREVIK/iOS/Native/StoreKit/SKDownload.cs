@@ -38,8 +38,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		/// </summary>
 		public virtual NSURL contentURL {
 			get {
-				string obj = UP_SKDownload_get_contentURL (base.Uuid);
-				return _ObjectCache._Create (typeof(NSURL), obj) as NSURL;
+				string handle = UP_SKDownload_get_contentURL (base.Uuid);
+				return _ObjectCache._Create (typeof(NSURL), handle) as NSURL;
 			}
 		}
 		
@@ -47,10 +47,10 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern int UP_SKDownload_get_downloadState (string objUuid);
 		public virtual SKDownloadState downloadState {
 			get {
-				int obj = UP_SKDownload_get_downloadState (base.Uuid);
+				int state = UP_SKDownload_get_downloadState (base.Uuid);
 				// This cast is unchecked, so an unexpected native integer becomes an unnamed
 				// SKDownloadState value instead of throwing.
-				return (SKDownloadState) obj;
+				return (SKDownloadState) state;
 			}
 		}
 		
@@ -58,8 +58,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKDownload_get_error (string objUuid);
 		public virtual NSError error {
 			get {
-				string obj = UP_SKDownload_get_error (base.Uuid);
-				return _ObjectCache._Create (typeof(NSError), obj) as NSError;
+				string handle = UP_SKDownload_get_error (base.Uuid);
+				return _ObjectCache._Create (typeof(NSError), handle) as NSError;
 			}
 		}
 		
@@ -75,8 +75,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKDownload_get_transaction (string objUuid);
 		public virtual SKPaymentTransaction transaction {
 			get {
-				string obj = UP_SKDownload_get_transaction (base.Uuid);
-				return _ObjectCache._Create (typeof(SKPaymentTransaction), obj) as SKPaymentTransaction;
+				string handle = UP_SKDownload_get_transaction (base.Uuid);
+				return _ObjectCache._Create (typeof(SKPaymentTransaction), handle) as SKPaymentTransaction;
 			}
 		}
 	}

@@ -37,8 +37,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKMutablePayment_paymentWithProduct_ (string product);
 		public static SKMutablePayment Payment (SKProduct product) {
 			// A null product is sent as an empty handle.
-			string obj = UP_SKMutablePayment_paymentWithProduct_ ((product != null) ? product.Uuid : "");
-			return _ObjectCache._Create (typeof(SKMutablePayment), obj) as SKMutablePayment;
+			string handle = UP_SKMutablePayment_paymentWithProduct_ ((product != null) ? product.Uuid : "");
+			return _ObjectCache._Create (typeof(SKMutablePayment), handle) as SKMutablePayment;
 		}
 	}
 }

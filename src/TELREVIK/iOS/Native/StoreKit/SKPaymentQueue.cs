@@ -21,8 +21,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		/// Each call wraps the shared native queue through the object cache.
 		/// </summary>
 		public static SKPaymentQueue DefaultQueue () {
-			string obj = UP_SKPaymentQueue_defaultQueue ();
-			return _ObjectCache._Create (typeof(SKPaymentQueue), obj) as SKPaymentQueue;
+			string handle = UP_SKPaymentQueue_defaultQueue ();
+			return _ObjectCache._Create (typeof(SKPaymentQueue), handle) as SKPaymentQueue;
 		}
 		
 		[DllImport ("__Internal")]

@@ -35,8 +35,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKPaymentTransaction_get_error (string objUuid);
 		public virtual NSError error {
 			get {
-				string obj = UP_SKPaymentTransaction_get_error (base.Uuid);
-				return _ObjectCache._Create (typeof(NSError), obj) as NSError;
+				string handle = UP_SKPaymentTransaction_get_error (base.Uuid);
+				return _ObjectCache._Create (typeof(NSError), handle) as NSError;
 			}
 		}
 		
@@ -48,8 +48,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		/// </summary>
 		public virtual SKPaymentTransaction originalTransaction {
 			get {
-				string obj = UP_SKPaymentTransaction_get_originalTransaction (base.Uuid);
-				return _ObjectCache._Create (typeof(SKPaymentTransaction), obj) as SKPaymentTransaction;
+				string handle = UP_SKPaymentTransaction_get_originalTransaction (base.Uuid);
+				return _ObjectCache._Create (typeof(SKPaymentTransaction), handle) as SKPaymentTransaction;
 			}
 		}
 		
@@ -57,8 +57,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKPaymentTransaction_get_payment (string objUuid);
 		public virtual SKPayment payment {
 			get {
-				string obj = UP_SKPaymentTransaction_get_payment (base.Uuid);
-				return _ObjectCache._Create (typeof(SKPayment), obj) as SKPayment;
+				string handle = UP_SKPaymentTransaction_get_payment (base.Uuid);
+				return _ObjectCache._Create (typeof(SKPayment), handle) as SKPayment;
 			}
 		}
 		
@@ -66,10 +66,10 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern int UP_SKPaymentTransaction_get_transactionState (string objUuid);
 		public virtual SKPaymentTransactionState transactionState {
 			get {
-				int obj = UP_SKPaymentTransaction_get_transactionState (base.Uuid);
+				int state = UP_SKPaymentTransaction_get_transactionState (base.Uuid);
 				// This cast is unchecked, so an unknown native value becomes an unnamed enum
 				// value.
-				return (SKPaymentTransactionState) obj;
+				return (SKPaymentTransactionState) state;
 			}
 		}
 	}

@@ -55,8 +55,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKProduct_get_priceLocale (string objUuid);
 		public virtual NSLocale priceLocale {
 			get {
-				string obj = UP_SKProduct_get_priceLocale (base.Uuid);
-				return _ObjectCache._Create (typeof(NSLocale), obj) as NSLocale;
+				string handle = UP_SKProduct_get_priceLocale (base.Uuid);
+				return _ObjectCache._Create (typeof(NSLocale), handle) as NSLocale;
 			}
 		}
 		

@@ -32,9 +32,9 @@ namespace TELREVIK.iOS.Native.StoreKit
 		/// _uuid stays null and _Init is not called.
 		/// </summary>
 		public SKProductsRequest(object[] productIdentifiers) : base(_newHelper) {
-			string r = UP_SKProductsRequest_alloc_initWithProductIdentifiers_("SKProductsRequest", _Serializer._Serialize(productIdentifiers));
-			if (r != null && r.Length > 0) {
-			 	_Init("SKProductsRequest", r);
+			string uuid = UP_SKProductsRequest_alloc_initWithProductIdentifiers_("SKProductsRequest", _Serializer._Serialize(productIdentifiers));
+			if (uuid != null && uuid.Length > 0) {
+			 	_Init("SKProductsRequest", uuid);
 			} else {
 				_uuid = null;
 			}
@@ -73,8 +73,8 @@ namespace TELREVIK.iOS.Native.StoreKit
 
 		public virtual SKProductsRequestDelegate Delegate {
 			get {
-				string r = UP_SKProductsRequest_get_delegate(Uuid);
-				return _ObjectCache._Create(typeof(SKProductsRequestDelegate), r) as SKProductsRequestDelegate;
+				string handle = UP_SKProductsRequest_get_delegate(Uuid);
+				return _ObjectCache._Create(typeof(SKProductsRequestDelegate), handle) as SKProductsRequestDelegate;
 			}
 			set {
 				// Only _IosBaseClass instances can be assigned, because native code receives their

@@ -65,8 +65,8 @@ namespace TELREVIK.iOS.Native.StoreKit
 
 		public virtual SKRequestDelegate Delegate {
 			get {
-				string r = UP_SKRequest_get_delegate(Uuid);
-				return _ObjectCache._Create(typeof(SKRequestDelegate), r) as SKRequestDelegate;
+				string handle = UP_SKRequest_get_delegate(Uuid);
+				return _ObjectCache._Create(typeof(SKRequestDelegate), handle) as SKRequestDelegate;
 			}
 			set {
 				UP_SKRequest_set_delegate(Uuid, value == null ? "" : value.Uuid);

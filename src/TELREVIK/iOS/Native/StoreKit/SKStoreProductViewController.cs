@@ -23,10 +23,10 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		}
 		
 		public SKStoreProductViewController () : base (_IosBaseClass._newHelper) {
-			string obj = _IosBaseClass.UP_NSObject_alloc_init ("SKStoreProductViewController");
+			string uuid = _IosBaseClass.UP_NSObject_alloc_init ("SKStoreProductViewController");
 			// If native allocation returns a null or empty handle, _uuid is left null instead of
 			// binding the wrapper.
-			if (obj != null && obj.Length > 0) _Init ("SKStoreProductViewController", obj);
+			if (uuid != null && uuid.Length > 0) _Init ("SKStoreProductViewController", uuid);
 			else _uuid = null;
 		}
 		
@@ -43,8 +43,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		}
 		public virtual SKStoreProductViewControllerDelegate Delegate {
 			get {
-				string obj = UP_SKStoreProductViewController_get_delegate (base.Uuid);
-				return _ObjectCache._Create (typeof(SKStoreProductViewControllerDelegate), obj) as SKStoreProductViewControllerDelegate;
+				string handle = UP_SKStoreProductViewController_get_delegate (base.Uuid);
+				return _ObjectCache._Create (typeof(SKStoreProductViewControllerDelegate), handle) as SKStoreProductViewControllerDelegate;
 			}
 			set {
 				// Passing null clears the native delegate by sending an empty handle.
