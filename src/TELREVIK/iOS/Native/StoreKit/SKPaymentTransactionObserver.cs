@@ -38,11 +38,11 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__paymentQueue_removedTransactions__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKPaymentQueue, object[]> _callbackTypedSpecified = _callbackGeneric as Action<SKPaymentQueue, object[]>;
-				SKPaymentQueue value0 = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
+				SKPaymentQueue queue = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
 				// The transactions arrive serialized. A payload that is not an array becomes null
 				// through the as cast and reaches the handler as null.
-				object[] value1 = _Serializer._Deserialize(args["transactions"]) as object[];
-				_callbackTypedSpecified(value0, value1);
+				object[] transactions = _Serializer._Deserialize(args["transactions"]) as object[];
+				_callbackTypedSpecified(queue, transactions);
 				return;
 			});
 			return null;
@@ -59,11 +59,11 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__paymentQueue_restoreCompletedTransactionsFailedWithError__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKPaymentQueue, NSError> _callbackTypedSpecified = _callbackGeneric as Action<SKPaymentQueue, NSError>;
-				SKPaymentQueue value0 = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
+				SKPaymentQueue queue = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
 				// The error arrives as an object id, like the queue, and is looked up or created
 				// through _ObjectCache.
-				NSError value1 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
-				_callbackTypedSpecified(value0, value1);
+				NSError error = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
+				_callbackTypedSpecified(queue, error);
 				return;
 			});
 			return null;
@@ -80,9 +80,9 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__paymentQueue_updatedDownloads__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKPaymentQueue, object[]> _callbackTypedSpecified = _callbackGeneric as Action<SKPaymentQueue, object[]>;
-				SKPaymentQueue value0 = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
-				object[] value1 = _Serializer._Deserialize(args["downloads"]) as object[];
-				_callbackTypedSpecified(value0, value1);
+				SKPaymentQueue queue = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
+				object[] downloads = _Serializer._Deserialize(args["downloads"]) as object[];
+				_callbackTypedSpecified(queue, downloads);
 				return;
 			});
 			return null;
@@ -99,9 +99,9 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__paymentQueue_updatedTransactions__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKPaymentQueue, object[]> _callbackTypedSpecified = _callbackGeneric as Action<SKPaymentQueue, object[]>;
-				SKPaymentQueue value0 = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
-				object[] value1 = _Serializer._Deserialize(args["transactions"]) as object[];
-				_callbackTypedSpecified(value0, value1);
+				SKPaymentQueue queue = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
+				object[] transactions = _Serializer._Deserialize(args["transactions"]) as object[];
+				_callbackTypedSpecified(queue, transactions);
 				return;
 			});
 			return null;
@@ -118,8 +118,8 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__paymentQueueRestoreCompletedTransactionsFinished__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKPaymentQueue> _callbackTypedSpecified = _callbackGeneric as Action<SKPaymentQueue>;
-				SKPaymentQueue value0 = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
-				_callbackTypedSpecified(value0);
+				SKPaymentQueue queue = _ObjectCache._Create(typeof(SKPaymentQueue), args["queue"] as string) as SKPaymentQueue;
+				_callbackTypedSpecified(queue);
 				return;
 			});
 			return null;

@@ -31,9 +31,9 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__productsRequest_didReceiveResponse__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKProductsRequest, SKProductsResponse> _callbackTypedSpecified = _callbackGeneric as Action<SKProductsRequest, SKProductsResponse>;
-				SKProductsRequest value0 = _ObjectCache._Create(typeof(SKProductsRequest), args["request"] as string) as SKProductsRequest;
-				SKProductsResponse value1 = _ObjectCache._Create(typeof(SKProductsResponse), args["response"] as string) as SKProductsResponse;
-				_callbackTypedSpecified(value0, value1);
+				SKProductsRequest request = _ObjectCache._Create(typeof(SKProductsRequest), args["request"] as string) as SKProductsRequest;
+				SKProductsResponse response = _ObjectCache._Create(typeof(SKProductsResponse), args["response"] as string) as SKProductsResponse;
+				_callbackTypedSpecified(request, response);
 				return;
 			});
 			return null;

@@ -38,9 +38,9 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__request_didFailWithError__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKRequest, NSError> _callbackTypedSpecified = _callbackGeneric as Action<SKRequest, NSError>;
-				SKRequest value0 = _ObjectCache._Create(typeof(SKRequest), args["request"] as string) as SKRequest;
-				NSError value1 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
-				_callbackTypedSpecified(value0, value1);
+				SKRequest request = _ObjectCache._Create(typeof(SKRequest), args["request"] as string) as SKRequest;
+				NSError error = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
+				_callbackTypedSpecified(request, error);
 				return;
 			});
 			return null;
@@ -57,8 +57,8 @@ namespace TELREVIK.iOS.Native.StoreKit
     	private static _CallbackCache.HelperDelegate _set__requestDidFinish__handler_value_callback = delegate(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			CoreXT.RunOnMainThread(() => {
 				Action<SKRequest> _callbackTypedSpecified = _callbackGeneric as Action<SKRequest>;
-				SKRequest value0 = _ObjectCache._Create(typeof(SKRequest), args["request"] as string) as SKRequest;
-				_callbackTypedSpecified(value0);
+				SKRequest request = _ObjectCache._Create(typeof(SKRequest), args["request"] as string) as SKRequest;
+				_callbackTypedSpecified(request);
 				return;
 			});
 			return null;

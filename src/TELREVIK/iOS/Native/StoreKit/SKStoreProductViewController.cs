@@ -64,9 +64,9 @@ namespace TELREVIK.iOS.Native.StoreKit {
 			// runs.
 			TELREVIK.Core.CoreXT.RunOnMainThread (delegate() {
 				Action<bool, NSError> callback = _callbackGeneric as Action<bool, NSError>;
-				bool arg0 = (bool) Convert.ChangeType (args ["result"], typeof(bool));
-				NSError arg1 = _ObjectCache._Create (typeof(NSError), args ["error"] as string) as NSError;
-				callback (arg0, arg1);
+				bool result = (bool) Convert.ChangeType (args ["result"], typeof(bool));
+				NSError error = _ObjectCache._Create (typeof(NSError), args ["error"] as string) as NSError;
+				callback (result, error);
 			});
 			return null;
 		}

@@ -46,8 +46,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 			// thread. Null is returned at once.
 			TELREVIK.Core.CoreXT.RunOnMainThread (delegate() {
 				Action<SKStoreProductViewController> callback = _callbackGeneric as Action<SKStoreProductViewController>;
-				SKStoreProductViewController arg0 = _ObjectCache._Create (typeof(SKStoreProductViewController), args ["viewController"] as string) as SKStoreProductViewController;
-				callback (arg0);
+				SKStoreProductViewController viewController = _ObjectCache._Create (typeof(SKStoreProductViewController), args ["viewController"] as string) as SKStoreProductViewController;
+				callback (viewController);
 			});
 			return null;
 		}
