@@ -512,7 +512,7 @@ namespace TELREVIK.iOS.Native.MapKit
 			// The delegate type built for each check must match the virtual signature exactly.
 			// Changing a signature below means changing the matching check, _ref field, handler
 			// property and static callback together.
-			if (((Delegate) new Action<MKMapView, MKAnnotationView, UIControl>(CalloutAccessoryControlTapped)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, MKAnnotationView, UIControl>(CalloutAccessoryControlTapped).Method.DeclaringType != t) {
 				_mapView_annotationView_calloutAccessoryControlTapped__handler_ref = CalloutAccessoryControlTapped;
 				// The handler is sent to the native side before its selector is collected. By the
 				// time the list is sent at the end, every selector in it already has a handler
@@ -524,97 +524,97 @@ namespace TELREVIK.iOS.Native.MapKit
 				// selectors written here.
 				sels.Add ("mapView:annotationView:calloutAccessoryControlTapped:");
 			}
-			if (((Delegate) new Action<MKMapView, MKAnnotationView, MKAnnotationViewDragState, MKAnnotationViewDragState>(DidChangeDragState)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, MKAnnotationView, MKAnnotationViewDragState, MKAnnotationViewDragState>(DidChangeDragState).Method.DeclaringType != t) {
 				_mapView_annotationView_didChangeDragState_fromOldState__handler_ref = DidChangeDragState;
 				_mapView_annotationView_didChangeDragState_fromOldState__handler = _mapView_annotationView_didChangeDragState_fromOldState__handler_ref;
 				sels.Add ("mapView:annotationView:didChangeDragState:fromOldState:");
 			}
-			if (((Delegate) new Action<MKMapView, object[]>(DidAddAnnotationViews)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, object[]>(DidAddAnnotationViews).Method.DeclaringType != t) {
 				_mapView_didAddAnnotationViews__handler_ref = DidAddAnnotationViews;
 				_mapView_didAddAnnotationViews__handler = _mapView_didAddAnnotationViews__handler_ref;
 				sels.Add ("mapView:didAddAnnotationViews:");
 			}
-			if (((Delegate) new Action<MKMapView, object[]>(DidAddOverlayRenderers)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, object[]>(DidAddOverlayRenderers).Method.DeclaringType != t) {
 				_mapView_didAddOverlayRenderers__handler_ref = DidAddOverlayRenderers;
 				_mapView_didAddOverlayRenderers__handler = _mapView_didAddOverlayRenderers__handler_ref;
 				sels.Add ("mapView:didAddOverlayRenderers:");
 			}
-			if (((Delegate) new Action<MKMapView, MKUserTrackingMode, bool>(DidChangeUserTrackingMode)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, MKUserTrackingMode, bool>(DidChangeUserTrackingMode).Method.DeclaringType != t) {
 				_mapView_didChangeUserTrackingMode_animated__handler_ref = DidChangeUserTrackingMode;
 				_mapView_didChangeUserTrackingMode_animated__handler = _mapView_didChangeUserTrackingMode_animated__handler_ref;
 				sels.Add ("mapView:didChangeUserTrackingMode:animated:");
 			}
-			if (((Delegate) new Action<MKMapView, MKAnnotationView>(DidDeselect)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, MKAnnotationView>(DidDeselect).Method.DeclaringType != t) {
 				_mapView_didDeselectAnnotationView__handler_ref = DidDeselect;
 				_mapView_didDeselectAnnotationView__handler = _mapView_didDeselectAnnotationView__handler_ref;
 				sels.Add ("mapView:didDeselectAnnotationView:");
 			}
-			if (((Delegate) new Action<MKMapView, NSError>(DidFailToLocateUser)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, NSError>(DidFailToLocateUser).Method.DeclaringType != t) {
 				_mapView_didFailToLocateUserWithError__handler_ref = DidFailToLocateUser;
 				_mapView_didFailToLocateUserWithError__handler = _mapView_didFailToLocateUserWithError__handler_ref;
 				sels.Add ("mapView:didFailToLocateUserWithError:");
 			}
-			if (((Delegate) new Action<MKMapView, MKAnnotationView>(DidSelect)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, MKAnnotationView>(DidSelect).Method.DeclaringType != t) {
 				_mapView_didSelectAnnotationView__handler_ref = DidSelect;
 				_mapView_didSelectAnnotationView__handler = _mapView_didSelectAnnotationView__handler_ref;
 				sels.Add ("mapView:didSelectAnnotationView:");
 			}
-			if (((Delegate) new Action<MKMapView, MKUserLocation>(DidUpdate)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, MKUserLocation>(DidUpdate).Method.DeclaringType != t) {
 				_mapView_didUpdateUserLocation__handler_ref = DidUpdate;
 				_mapView_didUpdateUserLocation__handler = _mapView_didUpdateUserLocation__handler_ref;
 				sels.Add ("mapView:didUpdateUserLocation:");
 			}
-			if (((Delegate) new Action<MKMapView, bool>(RegionDidChangeAnimated)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, bool>(RegionDidChangeAnimated).Method.DeclaringType != t) {
 				_mapView_regionDidChangeAnimated__handler_ref = RegionDidChangeAnimated;
 				_mapView_regionDidChangeAnimated__handler = _mapView_regionDidChangeAnimated__handler_ref;
 				sels.Add ("mapView:regionDidChangeAnimated:");
 			}
-			if (((Delegate) new Action<MKMapView, bool>(RegionWillChangeAnimated)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, bool>(RegionWillChangeAnimated).Method.DeclaringType != t) {
 				_mapView_regionWillChangeAnimated__handler_ref = RegionWillChangeAnimated;
 				_mapView_regionWillChangeAnimated__handler = _mapView_regionWillChangeAnimated__handler_ref;
 				sels.Add ("mapView:regionWillChangeAnimated:");
 			}
-			if (((Delegate) new Func<MKMapView, MKOverlay, MKOverlayRenderer>(Renderer)).Method.DeclaringType != t) {
+			if (new Func<MKMapView, MKOverlay, MKOverlayRenderer>(Renderer).Method.DeclaringType != t) {
 				_mapView_rendererForOverlay__handler_ref = Renderer;
 				_mapView_rendererForOverlay__handler = _mapView_rendererForOverlay__handler_ref;
 				sels.Add ("mapView:rendererForOverlay:");
 			}
-			if (((Delegate) new Func<MKMapView, MKAnnotation, MKAnnotationView>(View)).Method.DeclaringType != t) {
+			if (new Func<MKMapView, MKAnnotation, MKAnnotationView>(View).Method.DeclaringType != t) {
 				_mapView_viewForAnnotation__handler_ref = View;
 				_mapView_viewForAnnotation__handler = _mapView_viewForAnnotation__handler_ref;
 				sels.Add ("mapView:viewForAnnotation:");
 			}
-			if (((Delegate) new Action<MKMapView, NSError>(DidFailLoading)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, NSError>(DidFailLoading).Method.DeclaringType != t) {
 				_mapViewDidFailLoadingMap_withError__handler_ref = DidFailLoading;
 				_mapViewDidFailLoadingMap_withError__handler = _mapViewDidFailLoadingMap_withError__handler_ref;
 				sels.Add ("mapViewDidFailLoadingMap:withError:");
 			}
-			if (((Delegate) new Action<MKMapView>(DidFinishLoading)).Method.DeclaringType != t) {
+			if (new Action<MKMapView>(DidFinishLoading).Method.DeclaringType != t) {
 				_mapViewDidFinishLoadingMap__handler_ref = DidFinishLoading;
 				_mapViewDidFinishLoadingMap__handler = _mapViewDidFinishLoadingMap__handler_ref;
 				sels.Add ("mapViewDidFinishLoadingMap:");
 			}
-			if (((Delegate) new Action<MKMapView, bool>(DidFinishRendering)).Method.DeclaringType != t) {
+			if (new Action<MKMapView, bool>(DidFinishRendering).Method.DeclaringType != t) {
 				_mapViewDidFinishRenderingMap_fullyRendered__handler_ref = DidFinishRendering;
 				_mapViewDidFinishRenderingMap_fullyRendered__handler = _mapViewDidFinishRenderingMap_fullyRendered__handler_ref;
 				sels.Add ("mapViewDidFinishRenderingMap:fullyRendered:");
 			}
-			if (((Delegate) new Action<MKMapView>(DidStopLocatingUser)).Method.DeclaringType != t) {
+			if (new Action<MKMapView>(DidStopLocatingUser).Method.DeclaringType != t) {
 				_mapViewDidStopLocatingUser__handler_ref = DidStopLocatingUser;
 				_mapViewDidStopLocatingUser__handler = _mapViewDidStopLocatingUser__handler_ref;
 				sels.Add ("mapViewDidStopLocatingUser:");
 			}
-			if (((Delegate) new Action<MKMapView>(WillStartLoading)).Method.DeclaringType != t) {
+			if (new Action<MKMapView>(WillStartLoading).Method.DeclaringType != t) {
 				_mapViewWillStartLoadingMap__handler_ref = WillStartLoading;
 				_mapViewWillStartLoadingMap__handler = _mapViewWillStartLoadingMap__handler_ref;
 				sels.Add ("mapViewWillStartLoadingMap:");
 			}
-			if (((Delegate) new Action<MKMapView>(WillStartLocatingUser)).Method.DeclaringType != t) {
+			if (new Action<MKMapView>(WillStartLocatingUser).Method.DeclaringType != t) {
 				_mapViewWillStartLocatingUser__handler_ref = WillStartLocatingUser;
 				_mapViewWillStartLocatingUser__handler = _mapViewWillStartLocatingUser__handler_ref;
 				sels.Add ("mapViewWillStartLocatingUser:");
 			}
-			if (((Delegate) new Action<MKMapView>(WillStartRendering)).Method.DeclaringType != t) {
+			if (new Action<MKMapView>(WillStartRendering).Method.DeclaringType != t) {
 				_mapViewWillStartRenderingMap__handler_ref = WillStartRendering;
 				_mapViewWillStartRenderingMap__handler = _mapViewWillStartRenderingMap__handler_ref;
 				sels.Add ("mapViewWillStartRenderingMap:");

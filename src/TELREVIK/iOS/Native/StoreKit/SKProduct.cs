@@ -45,9 +45,7 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern decimal UP_SKProduct_get_price (string objUuid);
 		public virtual decimal price {
 			get {
-				decimal obj = UP_SKProduct_get_price (base.Uuid);
-				// Converting a decimal to decimal returns the same value.
-				return (decimal) Convert.ChangeType (obj, typeof(decimal));
+				return UP_SKProduct_get_price (base.Uuid);
 			}
 		}
 		

@@ -79,7 +79,7 @@ namespace TELREVIK.iOS.Native.StoreKit
 			set {
 				// Only _IosBaseClass instances can be assigned, because native code receives their
 				// Uuid. Null clears the delegate with an empty string.
-				UP_SKProductsRequest_set_delegate(Uuid, value == null ? "" : ((_IosBaseClass)value).Uuid);
+				UP_SKProductsRequest_set_delegate(Uuid, value == null ? "" : value.Uuid);
 			}
 		}
 		
