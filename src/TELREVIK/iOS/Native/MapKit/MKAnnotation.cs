@@ -59,9 +59,7 @@ namespace TELREVIK.iOS.Native.MapKit
 				UP_MKAnnotation_set__get_coordinate_handler(Uuid, value != null ? 
 					_CallbackCache._Add ((Delegate realObject, Dictionary<String, object> _args) => {
 						var _cb = realObject as Func<CLLocationCoordinate2D>;
-						var _result = _cb();
-						var _strResult = _Serializer._Serialize (_result);
-						return _strResult;
+						return _Serializer._Serialize (_cb());
 					}, 
 					value, this) : "");
 			}
@@ -72,9 +70,7 @@ namespace TELREVIK.iOS.Native.MapKit
 				UP_MKAnnotation_set__get_subtitle_handler(Uuid, value != null ? 
 					_CallbackCache._Add ((Delegate realObject, Dictionary<String, object> _args) => {
 						var _cb = realObject as Func<String>;
-						var _result = _cb();
-						var _strResult = _Serializer._Serialize (_result);
-						return _strResult;
+						return _Serializer._Serialize (_cb());
 					}, 
 					value, this) : "");
 			}
@@ -85,9 +81,7 @@ namespace TELREVIK.iOS.Native.MapKit
 				UP_MKAnnotation_set__get_title_handler(Uuid, value != null ? 
 					_CallbackCache._Add ((Delegate realObject, Dictionary<String, object> _args) => {
 						var _cb = realObject as Func<String>;
-						var _result = _cb();
-						var _strResult = _Serializer._Serialize (_result);
-						return _strResult;
+						return _Serializer._Serialize (_cb());
 					}, 
 					value, this) : "");
 			}

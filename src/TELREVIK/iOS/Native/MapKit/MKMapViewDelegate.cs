@@ -326,8 +326,7 @@ namespace TELREVIK.iOS.Native.MapKit
 			var @overlay = _ObjectCache._Create(typeof(MKOverlay), args["overlay"] as string) as MKOverlay;
 			// _callback is null if the cached delegate is not a Func of exactly this type, and
 			// invoking it then throws NullReferenceException inside the native call.
-			var _nativeReturn = _Serializer._Serialize(_callback(@mapView, @overlay));
-			return _nativeReturn;
+			return _Serializer._Serialize(_callback(@mapView, @overlay));
 		}
 		
 		
@@ -346,8 +345,7 @@ namespace TELREVIK.iOS.Native.MapKit
 			var _callback = _callbackGeneric as Func<MKMapView, MKAnnotation, MKAnnotationView>;
 			var @mapView = _ObjectCache._Create(typeof(MKMapView), args["mapView"] as string) as MKMapView;
 			var @annotation = _ObjectCache._Create(typeof(MKAnnotation), args["annotation"] as string) as MKAnnotation;
-			var _nativeReturn = _Serializer._Serialize(_callback(@mapView, @annotation));
-			return _nativeReturn;
+			return _Serializer._Serialize(_callback(@mapView, @annotation));
 		}
 		
 		
