@@ -31,9 +31,9 @@ namespace TELREVIK.iOS.Native.MapKit
 		public override bool Equals(object other) {
 			// Any object that is not an MKCoordinateRegion, including null, compares unequal.
 			if (other is MKCoordinateRegion == false) return false;
-			var other1 = (MKCoordinateRegion)other;
-			return center.Equals(other1.center) &&
-				span.Equals(other1.span);
+			var typedOther = (MKCoordinateRegion)other;
+			return center.Equals(typedOther.center) &&
+				span.Equals(typedOther.span);
 		}
 	}
 }

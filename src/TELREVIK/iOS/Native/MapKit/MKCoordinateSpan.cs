@@ -30,11 +30,11 @@ namespace TELREVIK.iOS.Native.MapKit
 		}
 		public override bool Equals(object other) {
 			if (other is MKCoordinateSpan == false) return false;
-			var other1 = (MKCoordinateSpan)other;
+			var typedOther = (MKCoordinateSpan)other;
 			// There is no tolerance here. A delta of 0.1 + 0.2 is not equal to 0.3, while NaN
 			// equals NaN under double.Equals.
-			return latitudeDelta.Equals(other1.latitudeDelta) &&
-				longitudeDelta.Equals(other1.longitudeDelta);
+			return latitudeDelta.Equals(typedOther.latitudeDelta) &&
+				longitudeDelta.Equals(typedOther.longitudeDelta);
 		}
 	}
 }

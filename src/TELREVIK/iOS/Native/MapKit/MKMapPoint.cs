@@ -30,11 +30,11 @@ namespace TELREVIK.iOS.Native.MapKit
 		}
 		public override bool Equals(object other) {
 			if (other is MKMapPoint == false) return false;
-			var other1 = (MKMapPoint)other;
+			var typedOther = (MKMapPoint)other;
 			// Doubles are compared exactly with double.Equals, so a NaN coordinate still equals
 			// another NaN coordinate.
-			return x.Equals(other1.x) &&
-				y.Equals(other1.y);
+			return x.Equals(typedOther.x) &&
+				y.Equals(typedOther.y);
 		}
 	}
 }

@@ -30,11 +30,11 @@ namespace TELREVIK.iOS.Native.MapKit
 		}
 		public override bool Equals(object other) {
 			if (other is MKMapRect == false) return false;
-			var other1 = (MKMapRect)other;
+			var typedOther = (MKMapRect)other;
 			// Both origin and size must match exactly. There is no tolerance for floating
 			// rounding.
-			return origin.Equals(other1.origin) &&
-				size.Equals(other1.size);
+			return origin.Equals(typedOther.origin) &&
+				size.Equals(typedOther.size);
 		}
 	}
 }

@@ -29,10 +29,10 @@ namespace TELREVIK.iOS.Native.MapKit
 		}
 		public override bool Equals(object other) {
 			if (other is MKMapSize == false) return false;
-			var other1 = (MKMapSize)other;
+			var typedOther = (MKMapSize)other;
 			// Components are compared exactly with double.Equals, so NaN equals NaN.
-			return width.Equals(other1.width) &&
-				height.Equals(other1.height);
+			return width.Equals(typedOther.width) &&
+				height.Equals(typedOther.height);
 		}
 	}
 }
