@@ -45,9 +45,7 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern decimal UP_SKProduct_get_price (string objUuid);
 		public virtual decimal price {
 			get {
-				decimal obj = UP_SKProduct_get_price (base.Uuid);
-				// Converting a decimal to decimal returns the same value.
-				return (decimal) Convert.ChangeType (obj, typeof(decimal));
+				return UP_SKProduct_get_price (base.Uuid);
 			}
 		}
 		
@@ -55,8 +53,8 @@ namespace TELREVIK.iOS.Native.StoreKit {
 		protected static extern string UP_SKProduct_get_priceLocale (string objUuid);
 		public virtual NSLocale priceLocale {
 			get {
-				string obj = UP_SKProduct_get_priceLocale (base.Uuid);
-				return _ObjectCache._Create (typeof(NSLocale), obj) as NSLocale;
+				string handle = UP_SKProduct_get_priceLocale (base.Uuid);
+				return _ObjectCache._Create (typeof(NSLocale), handle) as NSLocale;
 			}
 		}
 		
