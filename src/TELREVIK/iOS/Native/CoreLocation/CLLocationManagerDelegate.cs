@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace TELREVIK.iOS.Native.CoreLocation {
 	/// <summary>
-	/// +++ Corresponds to "CLLocationManagerDelegate" Protocol
+	/// Corresponds to the "CLLocationManagerDelegate" protocol.
 	/// </summary>
 	public partial class CLLocationManagerDelegate : _IosBaseDelegate {
 		static CLLocationManagerDelegate() { if (!_PersonalInit._initialized) { } /* Ensure _PersonalInit is invoked */ }
@@ -464,7 +464,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var status = (CLAuthorizationStatus) Enum.ToObject(typeof(CLAuthorizationStatus), args["status"]);
 				_callback(manager, status);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -476,7 +475,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var state = (CLRegionState) Enum.ToObject(typeof(CLRegionState), args["state"]);
 				var region = (_ObjectCache._Create(typeof(CLRegion), args["region"] as string) as CLRegion);
 				_callback(manager, state, region);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -487,7 +485,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var region = (_ObjectCache._Create(typeof(CLRegion), args["region"] as string) as CLRegion);
 				_callback(manager, region);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -498,7 +495,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var region = (_ObjectCache._Create(typeof(CLRegion), args["region"] as string) as CLRegion);
 				_callback(manager, region);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -509,7 +505,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var error = (_ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError);
 				_callback(manager, error);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -520,7 +515,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var error = (_ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError);
 				_callback(manager, error);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -532,7 +526,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var beacons = _Serializer._Deserialize(args["beacons"]) as object[];
 				var region = (_ObjectCache._Create(typeof(CLBeaconRegion), args["region"] as string) as CLBeaconRegion);
 				_callback(manager, beacons, region);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -543,7 +536,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var region = (_ObjectCache._Create(typeof(CLRegion), args["region"] as string) as CLRegion);
 				_callback(manager, region);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -554,7 +546,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var newHeading = (_ObjectCache._Create(typeof(CLHeading), args["newHeading"] as string) as CLHeading);
 				_callback(manager, newHeading);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -565,7 +556,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				var locations = _Serializer._Deserialize(args["locations"]) as object[];
 				_callback(manager, locations);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -577,7 +567,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var region = (_ObjectCache._Create(typeof(CLRegion), args["region"] as string) as CLRegion);
 				var error = (_ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError);
 				_callback(manager, region, error);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -589,7 +578,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var region = (_ObjectCache._Create(typeof(CLBeaconRegion), args["region"] as string) as CLBeaconRegion);
 				var error = (_ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError);
 				_callback(manager, region, error);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -599,7 +587,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var _callback = _callbackGeneric as Action<CLLocationManager>;
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				_callback(manager);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -609,7 +596,6 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 				var _callback = _callbackGeneric as Action<CLLocationManager>;
 				var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
 				_callback(manager);
-				return/*null*/;
 			});
 			return null;
 		}
@@ -617,8 +603,7 @@ This method is invoked when the user exits the specified region, i.e. has moved 
 		private static object _set__locationManagerShouldDisplayHeadingCalibration__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args) {
 			var _callback = _callbackGeneric as Func<CLLocationManager, bool>;
 			var manager = (_ObjectCache._Create(typeof(CLLocationManager), args["manager"] as string) as CLLocationManager);
-			var __retData = _Serializer._Serialize(_callback(manager));
-			return/*null*/ __retData;
+			return _Serializer._Serialize(_callback(manager));
 		}
 	}
 }
