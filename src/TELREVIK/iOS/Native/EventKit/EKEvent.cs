@@ -40,8 +40,7 @@ namespace TELREVIK.iOS.Native.EventKit
             get {
                 // The native seconds are taken as UTC and then shown in local time. For example,
                 // 86400 becomes 1970-01-02 00:00 UTC, converted to the device's zone.
-                System.DateTime date = new System.DateTime(1970,1,1).AddSeconds(UP_EKEvent_get_endDate(this.Uuid)).ToLocalTime();
-                return date;
+                return new System.DateTime(1970,1,1).AddSeconds(UP_EKEvent_get_endDate(this.Uuid)).ToLocalTime();
             }
             set {
                 // Inverse of the getter, so a get followed by a set keeps the same instant.
@@ -51,8 +50,7 @@ namespace TELREVIK.iOS.Native.EventKit
 
         public virtual System.DateTime startDate {
             get {
-                System.DateTime date = new System.DateTime(1970,1,1).AddSeconds(UP_EKEvent_get_startDate(this.Uuid)).ToLocalTime();
-                return date;
+                return new System.DateTime(1970,1,1).AddSeconds(UP_EKEvent_get_startDate(this.Uuid)).ToLocalTime();
             }
             set {
                 UP_EKEvent_set_startDate(this.Uuid, (value.ToUniversalTime() - new System.DateTime(1970,1,1)).TotalSeconds);
@@ -67,7 +65,7 @@ namespace TELREVIK.iOS.Native.EventKit
         /// </summary>
         public static EKEvent Event( EKEventStore eventStore )
         {
-            string res = (string) UP_EKEvent_eventWithEventStore_((eventStore == null) ? "" : eventStore.Uuid);
+            string res = UP_EKEvent_eventWithEventStore_((eventStore == null) ? "" : eventStore.Uuid);
             return _ObjectCache._Create( typeof(EKEvent), res ) as EKEvent;
         }
     }

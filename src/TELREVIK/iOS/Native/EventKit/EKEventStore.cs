@@ -77,8 +77,7 @@ namespace TELREVIK.iOS.Native.EventKit
         public virtual bool Commit( NSError error )
         {
             // A null error is sent as an empty id.
-            bool res = (bool) UP_EKEventStore_commit_(this.Uuid, (error == null) ? "" : error.Uuid);
-            return res;
+            return UP_EKEventStore_commit_(this.Uuid, (error == null) ? "" : error.Uuid);
         }
 
         [DllImport ("__Internal")]
@@ -89,7 +88,7 @@ namespace TELREVIK.iOS.Native.EventKit
         /// </summary>
         public virtual object[] EventsMatchingPredicate( NSPredicate predicate )
         {
-            string res = (string) UP_EKEventStore_eventsMatchingPredicate_(this.Uuid, (predicate == null) ? "" : predicate.Uuid);
+            string res = UP_EKEventStore_eventsMatchingPredicate_(this.Uuid, (predicate == null) ? "" : predicate.Uuid);
             return _Serializer._Deserialize(res) as object[];
         }
 
@@ -99,7 +98,7 @@ namespace TELREVIK.iOS.Native.EventKit
         {
             // Both bounds are sent as UTC seconds since 1970-01-01. Calendars are serialized into
             // one string.
-            string res = (string) UP_EKEventStore_predicateForEventsWithStartDate_endDate_calendars_(this.Uuid, (startDate.ToUniversalTime() - new System.DateTime(1970,1,1)).TotalSeconds, (endDate.ToUniversalTime() - new System.DateTime(1970,1,1)).TotalSeconds, _Serializer._Serialize(calendars));
+            string res = UP_EKEventStore_predicateForEventsWithStartDate_endDate_calendars_(this.Uuid, (startDate.ToUniversalTime() - new System.DateTime(1970,1,1)).TotalSeconds, (endDate.ToUniversalTime() - new System.DateTime(1970,1,1)).TotalSeconds, _Serializer._Serialize(calendars));
             return _ObjectCache._Create( typeof(NSPredicate), res ) as NSPredicate;
         }
 
@@ -107,8 +106,7 @@ namespace TELREVIK.iOS.Native.EventKit
         protected static extern bool UP_EKEventStore_removeReminder_commit_error_(string objUuid, string reminder, bool commit, string error);
         public virtual bool RemoveReminder( EKReminder reminder, bool commit, NSError error )
         {
-            bool res = (bool) UP_EKEventStore_removeReminder_commit_error_(this.Uuid, (reminder == null) ? "" : reminder.Uuid, commit, (error == null) ? "" : error.Uuid);
-            return res;
+            return UP_EKEventStore_removeReminder_commit_error_(this.Uuid, (reminder == null) ? "" : reminder.Uuid, commit, (error == null) ? "" : error.Uuid);
         }
 
         [DllImport ("__Internal")]
@@ -140,8 +138,7 @@ namespace TELREVIK.iOS.Native.EventKit
         protected static extern bool UP_EKEventStore_saveCalendar_commit_error_(string objUuid, string calendar, bool commit, string error);
         public virtual bool SaveCalendar( EKCalendar calendar, bool commit, NSError error )
         {
-            bool res = (bool) UP_EKEventStore_saveCalendar_commit_error_(this.Uuid, (calendar == null) ? "" : calendar.Uuid, commit, (error == null) ? "" : error.Uuid);
-            return res;
+            return UP_EKEventStore_saveCalendar_commit_error_(this.Uuid, (calendar == null) ? "" : calendar.Uuid, commit, (error == null) ? "" : error.Uuid);
         }
 
         [DllImport ("__Internal")]
@@ -149,8 +146,7 @@ namespace TELREVIK.iOS.Native.EventKit
         public virtual bool SaveEvent( EKEvent anEvent, EKSpan span, NSError error )
         {
             // The span is sent as its int value, so EKSpan values must match the native constants.
-            bool res = (bool) UP_EKEventStore_saveEvent_span_error_(this.Uuid, (anEvent == null) ? "" : anEvent.Uuid, (int) span, (error == null) ? "" : error.Uuid);
-            return res;
+            return UP_EKEventStore_saveEvent_span_error_(this.Uuid, (anEvent == null) ? "" : anEvent.Uuid, (int) span, (error == null) ? "" : error.Uuid);
         }
 
         [DllImport ("__Internal")]
@@ -159,8 +155,7 @@ namespace TELREVIK.iOS.Native.EventKit
         {
             // A null reminder or error is sent as an empty id. The commit flag is passed through
             // unchanged.
-            bool res = (bool) UP_EKEventStore_saveReminder_commit_error_(this.Uuid, (reminder == null) ? "" : reminder.Uuid, commit, (error == null) ? "" : error.Uuid);
-            return res;
+            return UP_EKEventStore_saveReminder_commit_error_(this.Uuid, (reminder == null) ? "" : reminder.Uuid, commit, (error == null) ? "" : error.Uuid);
         }
     }
 

@@ -23,7 +23,7 @@ namespace TELREVIK.iOS.Native.EventKit
         /// </summary>
         public static EKReminder Reminder( EKEventStore eventStore )
         {
-            string res = (string) UP_EKReminder_reminderWithEventStore_((eventStore == null) ? "" : eventStore.Uuid);
+            string res = UP_EKReminder_reminderWithEventStore_((eventStore == null) ? "" : eventStore.Uuid);
             return _ObjectCache._Create( typeof(EKReminder), res ) as EKReminder;
         }
     }
