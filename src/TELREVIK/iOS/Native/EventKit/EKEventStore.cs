@@ -126,9 +126,9 @@ namespace TELREVIK.iOS.Native.EventKit
                 Action<bool, NSError> _callback = _callbackGeneric as Action<bool, NSError>;
                 // Convert.ChangeType coerces non-bool payloads, for example 1 to true. A missing
                 // "granted" or "error" key throws from the dictionary indexer.
-                bool p0 = (bool) Convert.ChangeType(args["granted"], typeof(bool));
-                NSError p1 = _ObjectCache._Create( typeof(NSError), args["error"] as string ) as NSError;
-                _callback(p0, p1);
+                bool granted = (bool) Convert.ChangeType(args["granted"], typeof(bool));
+                NSError error = _ObjectCache._Create( typeof(NSError), args["error"] as string ) as NSError;
+                _callback(granted, error);
             });
             // Nothing is returned to the native side.
             return null;
