@@ -80,7 +80,7 @@ namespace TELREVIK.iOS.Native.CoreLocation {
                 {
                     _Delegate = new _CLLocationManagerDelegate();
                 }
-                // If not using the local _Delegate, change is.
+                // If not using the local _Delegate, change it.
                 if (Delegate != _Delegate)
                 {
                     Delegate = _Delegate;
@@ -351,8 +351,7 @@ namespace TELREVIK.iOS.Native.CoreLocation {
             get {
                 // The native side returns the coordinate as a serialized string. The cast unboxes
                 // it, so anything but a CLLocationCoordinate2D throws InvalidCastException.
-                var returnValuet = UP_CLLocation_get_coordinate(Uuid);
-                return (CLLocationCoordinate2D)_Serializer._Deserialize(returnValuet);
+                return (CLLocationCoordinate2D)_Serializer._Deserialize(UP_CLLocation_get_coordinate(Uuid));
             }
         }
         [DllImport("__Internal")]
@@ -385,8 +384,7 @@ namespace TELREVIK.iOS.Native.CoreLocation {
         /// </summary>
         public static bool LocationServicesEnabled()
         {
-            var returnValuet = UP_CLLocationManager_locationServicesEnabled();
-            return returnValuet;
+            return UP_CLLocationManager_locationServicesEnabled();
         }
         [DllImport("__Internal")]
         protected static extern string UP_CLLocationManager_get_delegate(string objUuid);
@@ -395,8 +393,8 @@ namespace TELREVIK.iOS.Native.CoreLocation {
         public virtual CLLocationManagerDelegate Delegate
         {
             get {
-                var returnValuet = UP_CLLocationManager_get_delegate(Uuid);
-                return _ObjectCache._Create(typeof(CLLocationManagerDelegate), returnValuet) as CLLocationManagerDelegate;
+                var handle = UP_CLLocationManager_get_delegate(Uuid);
+                return _ObjectCache._Create(typeof(CLLocationManagerDelegate), handle) as CLLocationManagerDelegate;
             }
             set {
                 // A null delegate is sent as an empty id, which clears the native delegate.
@@ -435,8 +433,7 @@ namespace TELREVIK.iOS.Native.CoreLocation {
         /// </summary>
         public static bool SignificantLocationChangeMonitoringAvailable()
         {
-            var returnValuet = UP_CLLocationManager_significantLocationChangeMonitoringAvailable();
-            return returnValuet;
+            return UP_CLLocationManager_significantLocationChangeMonitoringAvailable();
         }
         [DllImport("__Internal")]
         protected static extern void UP_CLLocationManager_startMonitoringSignificantLocationChanges(string objUuid);
