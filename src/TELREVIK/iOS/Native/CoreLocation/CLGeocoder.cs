@@ -62,9 +62,9 @@ namespace TELREVIK.iOS.Native.CoreLocation {
 		{
 			CoreXT.RunOnMainThread( delegate {
 				Action<object[], NSError> completionHandler = _callbackGeneric as Action<object[], NSError>;
-				var placemark = _Serializer._Deserialize(args["placemark"]) as object[];
+				var placemarks = _Serializer._Deserialize(args["placemark"]) as object[];
 				var error = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
-				completionHandler(placemark, error);
+				completionHandler(placemarks, error);
 			} );
 			return null;
 		}
