@@ -137,8 +137,7 @@ namespace TELREVIK.iOS.Native.AddressBook {
 		{
 			// A null record or error is sent as an empty string. The native bool result is
 			// returned unchanged.
-			var _retval = UP_ABAddressBook_ABAddressBookAddRecord( Uuid, record == null ? "" : record.Uuid, error == null ? "" : error.Uuid );
-			return _retval;
+			return UP_ABAddressBook_ABAddressBookAddRecord( Uuid, record == null ? "" : record.Uuid, error == null ? "" : error.Uuid );
 		}
 
 		public void RequestAccess( Action<bool, NSError> completion )
@@ -151,8 +150,7 @@ namespace TELREVIK.iOS.Native.AddressBook {
 
 		public bool Save( NSError error )
 		{
-			var _retval = UP_ABAddressBook_ABAddressBookSave( Uuid, error == null ? "" : error.Uuid );
-			return _retval;
+			return UP_ABAddressBook_ABAddressBookSave( Uuid, error == null ? "" : error.Uuid );
 		}
 
 	} // class ABAddressBook

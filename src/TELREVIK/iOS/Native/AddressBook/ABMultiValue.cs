@@ -74,8 +74,7 @@ namespace TELREVIK.iOS.Native.AddressBook {
 
 		public int GetCount()
 		{
-			var _retval = UP_ABMultiValue_ABMultiValueGetCount( Uuid );
-			return _retval;
+			return UP_ABMultiValue_ABMultiValueGetCount( Uuid );
 		}
 
 	} // class ABMultiValue

@@ -93,8 +93,7 @@ namespace TELREVIK.iOS.Native.AddressBook {
 		{
 			// A null value or error is sent as an empty string. The native bool result is returned
 			// unchanged.
-			var _retval = UP_ABRecord_ABRecordSetValue( Uuid, property, value == null ? "" : value.Uuid, error == null ? "" : error.Uuid );
-			return _retval;
+			return UP_ABRecord_ABRecordSetValue( Uuid, property, value == null ? "" : value.Uuid, error == null ? "" : error.Uuid );
 		}
 
 	} // class ABRecord

@@ -202,8 +202,7 @@ namespace TELREVIK.iOS.Native.AddressBookUI {
 			var value = _callbackGeneric as Func<ABPeoplePickerNavigationController, ABRecord, bool>;
 			var peoplePicker = _ObjectCache._Create(typeof(ABPeoplePickerNavigationController), args["peoplePicker"] as string) as ABPeoplePickerNavigationController;
 			var person = _ObjectCache._Create(typeof(ABRecord), args["person"] as string) as ABRecord;
-			var _retval = _Serializer._Serialize( value( peoplePicker, person ) );
-			return _retval;
+			return _Serializer._Serialize( value( peoplePicker, person ) );
 		}
 
 		/// <summary>
@@ -217,8 +216,7 @@ namespace TELREVIK.iOS.Native.AddressBookUI {
 			var person = _ObjectCache._Create(typeof(ABRecord), args["person"] as string) as ABRecord;
 			var property = (int)Convert.ChangeType(args["property"], typeof(int));
 			var identifier = (int)Convert.ChangeType(args["identifier"], typeof(int));
-			var _retval = _Serializer._Serialize( value( peoplePicker, person, property, identifier ) );
-			return _retval;
+			return _Serializer._Serialize( value( peoplePicker, person, property, identifier ) );
 		}
 
 		/// <summary>
