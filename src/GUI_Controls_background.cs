@@ -44,28 +44,20 @@ public class GUI_Controls_background : MonoBehaviour
             // Rect is a struct, so each field is changed on a copy and written back. Each step
             // rereads pixelInset, so earlier writes persist.
             bc = guiTexture.pixelInset;
-            float dc;
-            bc.x = dc = iPadReduce;
-            Rect bq;
-            guiTexture.pixelInset = bq = bc;
+            bc.x = iPadReduce;
+            guiTexture.pixelInset = bc;
             iPadReduceY = -512;
             bd = guiTexture.pixelInset;
-            float z;
-            bd.y = z = iPadReduceY;
-            Rect br;
-            guiTexture.pixelInset = br = bd;
+            bd.y = iPadReduceY;
+            guiTexture.pixelInset = bd;
             iPad4Reduce = 1024;
             be = guiTexture.pixelInset;
-            float e;
-            be.width = e = iPad4Reduce;
-            Rect bs;
-            guiTexture.pixelInset = bs = be;
+            be.width = iPad4Reduce;
+            guiTexture.pixelInset = be;
             iPad4ReduceY = 1024;
             bf = guiTexture.pixelInset;
-            float s;
-            bf.height = s = iPad4ReduceY;
-            Rect bt;
-            guiTexture.pixelInset = bt = bf;
+            bf.height = iPad4ReduceY;
+            guiTexture.pixelInset = bf;
         }
         else
         {
@@ -74,28 +66,20 @@ public class GUI_Controls_background : MonoBehaviour
             {
                 iPhoneRetinaReduce = -256;
                 bi = guiTexture.pixelInset;
-                float dd;
-                bi.x = dd = iPhoneRetinaReduce;
-                Rect bv;
-                guiTexture.pixelInset = bv = bi;
+                bi.x = iPhoneRetinaReduce;
+                guiTexture.pixelInset = bi;
                 iPhoneRetinaReduceY = -256;
                 bj = guiTexture.pixelInset;
-                float y;
-                bj.y = y = iPhoneRetinaReduceY;
-                Rect bw;
-                guiTexture.pixelInset = bw = bj;
+                bj.y = iPhoneRetinaReduceY;
+                guiTexture.pixelInset = bj;
                 iPhone5Reduce = 512;
                 bk = guiTexture.pixelInset;
-                float o;
-                bk.width = o = iPhone5Reduce;
-                Rect bx;
-                guiTexture.pixelInset = bx = bk;
+                bk.width = iPhone5Reduce;
+                guiTexture.pixelInset = bk;
                 iPhone5ReduceY = 512;
                 bl = guiTexture.pixelInset;
-                float dj;
-                bl.height = dj = iPhone5ReduceY;
-                Rect by;
-                guiTexture.pixelInset = by = bl;
+                bl.height = iPhone5ReduceY;
+                guiTexture.pixelInset = bl;
             }
             else
             {
@@ -104,28 +88,20 @@ public class GUI_Controls_background : MonoBehaviour
                 {
                     iPhone5Reduce = -256;
                     bm = guiTexture.pixelInset;
-                    float dk;
-                    bm.x = dk = iPhone5Reduce;
-                    Rect bz;
-                    guiTexture.pixelInset = bz = bm;
+                    bm.x = iPhone5Reduce;
+                    guiTexture.pixelInset = bm;
                     iPhoneRetinaReduce = -256;
                     bi = guiTexture.pixelInset;
-                    float du;
-                    bi.y = du = iPhoneRetinaReduce;
-                    Rect ca;
-                    guiTexture.pixelInset = ca = bi;
+                    bi.y = iPhoneRetinaReduce;
+                    guiTexture.pixelInset = bi;
                     iPhone6Reduce = 512;
                     bn = guiTexture.pixelInset;
-                    float dl;
-                    bn.width = dl = iPhone6Reduce;
-                    Rect cb;
-                    guiTexture.pixelInset = cb = bn;
+                    bn.width = iPhone6Reduce;
+                    guiTexture.pixelInset = bn;
                     iPhone6ReduceY = 512;
                     bl = guiTexture.pixelInset;
-                    float eo;
-                    bl.height = eo = iPhone6ReduceY;
-                    Rect cc;
-                    guiTexture.pixelInset = cc = bl;
+                    bl.height = iPhone6ReduceY;
+                    guiTexture.pixelInset = bl;
                 }
                 else
                 {
@@ -134,28 +110,20 @@ public class GUI_Controls_background : MonoBehaviour
                     {
                         iPhone6Reduce = -256;
                         bm = guiTexture.pixelInset;
-                        float dm;
-                        bm.x = dm = iPhone6Reduce;
-                        Rect cd;
-                        guiTexture.pixelInset = cd = bm;
+                        bm.x = iPhone6Reduce;
+                        guiTexture.pixelInset = bm;
                         iPhone6ReduceY = -256;
                         bl = guiTexture.pixelInset;
-                        float dn;
-                        bl.y = dn = iPhone6ReduceY;
-                        Rect ce;
-                        guiTexture.pixelInset = ce = bl;
+                        bl.y = iPhone6ReduceY;
+                        guiTexture.pixelInset = bl;
                         iPhone6plusReduce = 512;
                         bo = guiTexture.pixelInset;
-                        float dv;
-                        bo.width = dv = iPhone6plusReduce;
-                        Rect cf;
-                        guiTexture.pixelInset = cf = bo;
+                        bo.width = iPhone6plusReduce;
+                        guiTexture.pixelInset = bo;
                         iPhone6plusReduceY = 512;
                         bp = guiTexture.pixelInset;
-                        float dw;
-                        bp.height = dw = iPhone6plusReduceY;
-                        Rect cg;
-                        guiTexture.pixelInset = cg = bp;
+                        bp.height = iPhone6plusReduceY;
+                        guiTexture.pixelInset = bp;
                     }
                 }
             }

@@ -70,57 +70,41 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                 iPadReduce = -266.8f;
                 // Rect is a struct, so each field is set on a copy and written back.
                 bu = guiTexture.pixelInset;
-                float fj;
-                bu.x = fj = iPadReduce;
-                Rect dr;
-                guiTexture.pixelInset = dr = bu;
+                bu.x = iPadReduce;
+                guiTexture.pixelInset = bu;
                 // Here y is 4.786 frame heights below the anchor: 186.76 × 4.786 ≈ 893.78, and a
                 // height of 140 gives 670.
                 iPadReduceY = -893.78f;
                 bv = guiTexture.pixelInset;
-                float bnu;
-                bv.y = bnu = iPadReduceY;
-                Rect ds;
-                guiTexture.pixelInset = ds = bv;
+                bv.y = iPadReduceY;
+                guiTexture.pixelInset = bv;
                 iPadReduceW = 533.6f;
                 bw = guiTexture.pixelInset;
-                float bne;
-                bw.width = bne = iPadReduceW;
-                Rect dt;
-                guiTexture.pixelInset = dt = bw;
+                bw.width = iPadReduceW;
+                guiTexture.pixelInset = bw;
                 iPadReduceH = 186.76f;
                 bx = guiTexture.pixelInset;
-                float bnv;
-                bx.height = bnv = iPadReduceH;
-                Rect du;
-                guiTexture.pixelInset = du = bx;
+                bx.height = iPadReduceH;
+                guiTexture.pixelInset = bx;
             }
             else
             {
                 iPadStockReduce = -200;
                 by = guiTexture.pixelInset;
-                float bnw;
-                by.x = bnw = iPadStockReduce;
-                Rect dv;
-                guiTexture.pixelInset = dv = by;
+                by.x = iPadStockReduce;
+                guiTexture.pixelInset = by;
                 iPadStockReduceY = -670;
                 bz = guiTexture.pixelInset;
-                float bnx;
-                bz.y = bnx = iPadStockReduceY;
-                Rect dw;
-                guiTexture.pixelInset = dw = bz;
+                bz.y = iPadStockReduceY;
+                guiTexture.pixelInset = bz;
                 iPadStockReduceW = 400;
                 ca = guiTexture.pixelInset;
-                float bny;
-                ca.width = bny = iPadStockReduceW;
-                Rect dx;
-                guiTexture.pixelInset = dx = ca;
+                ca.width = iPadStockReduceW;
+                guiTexture.pixelInset = ca;
                 iPadStockReduceH = 140;
                 cb = guiTexture.pixelInset;
-                float bnz;
-                cb.height = bnz = iPadStockReduceH;
-                Rect dy;
-                guiTexture.pixelInset = dy = cb;
+                cb.height = iPadStockReduceH;
+                guiTexture.pixelInset = cb;
             }
         }
         else
@@ -131,28 +115,20 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
             {
                 iPhone6plusReduce = -169f;
                 cc = guiTexture.pixelInset;
-                float bdb;
-                cc.x = bdb = iPhone6plusReduce;
-                Rect dz;
-                guiTexture.pixelInset = dz = cc;
+                cc.x = iPhone6plusReduce;
+                guiTexture.pixelInset = cc;
                 iPhone6plusReduceY = -490.1f;
                 cd = guiTexture.pixelInset;
-                float bdc;
-                cd.y = bdc = iPhone6plusReduceY;
-                Rect ea;
-                guiTexture.pixelInset = ea = cd;
+                cd.y = iPhone6plusReduceY;
+                guiTexture.pixelInset = cd;
                 iPhone6plusReduceW = 338f;
                 ce = guiTexture.pixelInset;
-                float bdd;
-                ce.width = bdd = iPhone6plusReduceW;
-                Rect eb;
-                guiTexture.pixelInset = eb = ce;
+                ce.width = iPhone6plusReduceW;
+                guiTexture.pixelInset = ce;
                 iPhone6plusReduceH = 118.3f;
                 cf = guiTexture.pixelInset;
-                float bde;
-                cf.height = bde = iPhone6plusReduceH;
-                Rect ec;
-                guiTexture.pixelInset = ec = cf;
+                cf.height = iPhone6plusReduceH;
+                guiTexture.pixelInset = cf;
             }
             else
             {
@@ -161,28 +137,20 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                 {
                     iPhone6Reduce = -117f;
                     cg = guiTexture.pixelInset;
-                    float bdf;
-                    cg.x = bdf = iPhone6Reduce;
-                    Rect ed;
-                    guiTexture.pixelInset = ed = cg;
+                    cg.x = iPhone6Reduce;
+                    guiTexture.pixelInset = cg;
                     iPhone6ReduceY = -339.3f;
                     ch = guiTexture.pixelInset;
-                    float bdg;
-                    ch.y = bdg = iPhone6ReduceY;
-                    Rect ee;
-                    guiTexture.pixelInset = ee = ch;
+                    ch.y = iPhone6ReduceY;
+                    guiTexture.pixelInset = ch;
                     iPhone6ReduceW = 234f;
                     ci = guiTexture.pixelInset;
-                    float bdh;
-                    ci.width = bdh = iPhone6ReduceW;
-                    Rect ef;
-                    guiTexture.pixelInset = ef = ci;
+                    ci.width = iPhone6ReduceW;
+                    guiTexture.pixelInset = ci;
                     iPhone6ReduceH = 81.9f;
                     cj = guiTexture.pixelInset;
-                    float bdi;
-                    cj.height = bdi = iPhone6ReduceH;
-                    Rect eg;
-                    guiTexture.pixelInset = eg = cj;
+                    cj.height = iPhone6ReduceH;
+                    guiTexture.pixelInset = cj;
                 }
                 else
                 {
@@ -191,28 +159,20 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                     {
                         iPhoneRetinaStockReduce = -100;
                         ck = guiTexture.pixelInset;
-                        float bdj;
-                        ck.x = bdj = iPhoneRetinaStockReduce;
-                        Rect eh;
-                        guiTexture.pixelInset = eh = ck;
+                        ck.x = iPhoneRetinaStockReduce;
+                        guiTexture.pixelInset = ck;
                         iPhoneRetinaStockReduceY = -335;
                         cl = guiTexture.pixelInset;
-                        float bdk;
-                        cl.y = bdk = iPhoneRetinaStockReduceY;
-                        Rect ei;
-                        guiTexture.pixelInset = ei = cl;
+                        cl.y = iPhoneRetinaStockReduceY;
+                        guiTexture.pixelInset = cl;
                         iPhoneRetinaStockReduceW = 200;
                         cm = guiTexture.pixelInset;
-                        float bdl;
-                        cm.width = bdl = iPhoneRetinaStockReduceW;
-                        Rect ej;
-                        guiTexture.pixelInset = ej = cm;
+                        cm.width = iPhoneRetinaStockReduceW;
+                        guiTexture.pixelInset = cm;
                         iPhoneRetinaStockReduceH = 70;
                         cn = guiTexture.pixelInset;
-                        float bdm;
-                        cn.height = bdm = iPhoneRetinaStockReduceH;
-                        Rect ek;
-                        guiTexture.pixelInset = ek = cn;
+                        cn.height = iPhoneRetinaStockReduceH;
+                        guiTexture.pixelInset = cn;
                     }
                     else
                     {
@@ -222,28 +182,20 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                         {
                             iPhoneRetinaReduce = -100;
                             co = guiTexture.pixelInset;
-                            float bdn;
-                            co.x = bdn = iPhoneRetinaReduce;
-                            Rect el;
-                            guiTexture.pixelInset = el = co;
+                            co.x = iPhoneRetinaReduce;
+                            guiTexture.pixelInset = co;
                             iPhoneRetinaReduceY = -290;
                             cp = guiTexture.pixelInset;
-                            float bdo;
-                            cp.y = bdo = iPhoneRetinaReduceY;
-                            Rect em;
-                            guiTexture.pixelInset = em = cp;
+                            cp.y = iPhoneRetinaReduceY;
+                            guiTexture.pixelInset = cp;
                             iPhoneRetinaReduceW = 200;
                             cq = guiTexture.pixelInset;
-                            float bdp;
-                            cq.width = bdp = iPhoneRetinaReduceW;
-                            Rect en;
-                            guiTexture.pixelInset = en = cq;
+                            cq.width = iPhoneRetinaReduceW;
+                            guiTexture.pixelInset = cq;
                             iPhoneRetinaReduceH = 70;
                             cr = guiTexture.pixelInset;
-                            float bdq;
-                            cr.height = bdq = iPhoneRetinaReduceH;
-                            Rect eo;
-                            guiTexture.pixelInset = eo = cr;
+                            cr.height = iPhoneRetinaReduceH;
+                            guiTexture.pixelInset = cr;
                         }
                         else
                         {
@@ -253,28 +205,20 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                             {
                                 iPhoneRetinaStockReduce = -100;
                                 ck = guiTexture.pixelInset;
-                                float bdr;
-                                ck.x = bdr = iPhoneRetinaStockReduce;
-                                Rect ep;
-                                guiTexture.pixelInset = ep = ck;
+                                ck.x = iPhoneRetinaStockReduce;
+                                guiTexture.pixelInset = ck;
                                 iPhoneRetinaStockReduceY = -290;
                                 cl = guiTexture.pixelInset;
-                                float bds;
-                                cl.y = bds = iPhoneRetinaStockReduceY;
-                                Rect eq;
-                                guiTexture.pixelInset = eq = cl;
+                                cl.y = iPhoneRetinaStockReduceY;
+                                guiTexture.pixelInset = cl;
                                 iPhoneRetinaStockReduceW = 200;
                                 cm = guiTexture.pixelInset;
-                                float bdt;
-                                cm.width = bdt = iPhoneRetinaStockReduceW;
-                                Rect er;
-                                guiTexture.pixelInset = er = cm;
+                                cm.width = iPhoneRetinaStockReduceW;
+                                guiTexture.pixelInset = cm;
                                 iPhoneRetinaStockReduceH = 70;
                                 cn = guiTexture.pixelInset;
-                                float bdu;
-                                cn.height = bdu = iPhoneRetinaStockReduceH;
-                                Rect es;
-                                guiTexture.pixelInset = es = cn;
+                                cn.height = iPhoneRetinaStockReduceH;
+                                guiTexture.pixelInset = cn;
                             }
                         }
                     }
