@@ -42,6 +42,10 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
         Rect ci;
         float iPhone6ReduceH;
         Rect cj;
+        float iPad2Reduce;
+        float iPad2ReduceY;
+        float iPad2ReduceW;
+        float iPad2ReduceH;
         float iPhoneRetinaStockReduce;
         Rect ck;
         float iPhoneRetinaStockReduceY;
@@ -157,21 +161,21 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                     // This is half the 400 × 140 size, with y at -335 to keep the 4.786 ratio.
                     if ((iPhoneSettings.generation == iPhoneGeneration.iPad2Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPadMini1Gen))
                     {
-                        iPhoneRetinaStockReduce = -100;
+                        iPad2Reduce = -100;
                         ck = guiTexture.pixelInset;
-                        ck.x = iPhoneRetinaStockReduce;
+                        ck.x = iPad2Reduce;
                         guiTexture.pixelInset = ck;
-                        iPhoneRetinaStockReduceY = -335;
+                        iPad2ReduceY = -335;
                         cl = guiTexture.pixelInset;
-                        cl.y = iPhoneRetinaStockReduceY;
+                        cl.y = iPad2ReduceY;
                         guiTexture.pixelInset = cl;
-                        iPhoneRetinaStockReduceW = 200;
+                        iPad2ReduceW = 200;
                         cm = guiTexture.pixelInset;
-                        cm.width = iPhoneRetinaStockReduceW;
+                        cm.width = iPad2ReduceW;
                         guiTexture.pixelInset = cm;
-                        iPhoneRetinaStockReduceH = 70;
+                        iPad2ReduceH = 70;
                         cn = guiTexture.pixelInset;
-                        cn.height = iPhoneRetinaStockReduceH;
+                        cn.height = iPad2ReduceH;
                         guiTexture.pixelInset = cn;
                     }
                     else
