@@ -11,57 +11,34 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
     public virtual void Start()
     {
         float iPadReduce;
-        Rect bu;
+        Rect inset;
         float iPadReduceY;
-        Rect bv;
         float iPadReduceW;
-        Rect bw;
         float iPadReduceH;
-        Rect bx;
         int iPadStockReduce;
-        Rect by;
         int iPadStockReduceY;
-        Rect bz;
         int iPadStockReduceW;
-        Rect ca;
         int iPadStockReduceH;
-        Rect cb;
         float iPhone6plusReduce;
-        Rect cc;
         float iPhone6plusReduceY;
-        Rect cd;
         float iPhone6plusReduceW;
-        Rect ce;
         float iPhone6plusReduceH;
-        Rect cf;
         float iPhone6Reduce;
-        Rect cg;
         float iPhone6ReduceY;
-        Rect ch;
         float iPhone6ReduceW;
-        Rect ci;
         float iPhone6ReduceH;
-        Rect cj;
         float iPad2Reduce;
         float iPad2ReduceY;
         float iPad2ReduceW;
         float iPad2ReduceH;
         float iPhoneRetinaStockReduce;
-        Rect ck;
         float iPhoneRetinaStockReduceY;
-        Rect cl;
         float iPhoneRetinaStockReduceW;
-        Rect cm;
         float iPhoneRetinaStockReduceH;
-        Rect cn;
         int iPhoneRetinaReduce;
-        Rect co;
         int iPhoneRetinaReduceY;
-        Rect cp;
         int iPhoneRetinaReduceW;
-        Rect cq;
         int iPhoneRetinaReduceH;
-        Rect cr;
         // Screens wider than 2000 take this branch first, whatever their generation. In every
         // branch the height is 0.35 of the width, and x is minus half the width, centring the
         // frame horizontally: a width of 533.6 gives x -266.8 and height 186.76.
@@ -73,42 +50,42 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
             {
                 iPadReduce = -266.8f;
                 // Rect is a struct, so each field is set on a copy and written back.
-                bu = guiTexture.pixelInset;
-                bu.x = iPadReduce;
-                guiTexture.pixelInset = bu;
+                inset = guiTexture.pixelInset;
+                inset.x = iPadReduce;
+                guiTexture.pixelInset = inset;
                 // Here y is 4.786 frame heights below the anchor: 186.76 × 4.786 ≈ 893.78, and a
                 // height of 140 gives 670.
                 iPadReduceY = -893.78f;
-                bv = guiTexture.pixelInset;
-                bv.y = iPadReduceY;
-                guiTexture.pixelInset = bv;
+                inset = guiTexture.pixelInset;
+                inset.y = iPadReduceY;
+                guiTexture.pixelInset = inset;
                 iPadReduceW = 533.6f;
-                bw = guiTexture.pixelInset;
-                bw.width = iPadReduceW;
-                guiTexture.pixelInset = bw;
+                inset = guiTexture.pixelInset;
+                inset.width = iPadReduceW;
+                guiTexture.pixelInset = inset;
                 iPadReduceH = 186.76f;
-                bx = guiTexture.pixelInset;
-                bx.height = iPadReduceH;
-                guiTexture.pixelInset = bx;
+                inset = guiTexture.pixelInset;
+                inset.height = iPadReduceH;
+                guiTexture.pixelInset = inset;
             }
             else
             {
                 iPadStockReduce = -200;
-                by = guiTexture.pixelInset;
-                by.x = iPadStockReduce;
-                guiTexture.pixelInset = by;
+                inset = guiTexture.pixelInset;
+                inset.x = iPadStockReduce;
+                guiTexture.pixelInset = inset;
                 iPadStockReduceY = -670;
-                bz = guiTexture.pixelInset;
-                bz.y = iPadStockReduceY;
-                guiTexture.pixelInset = bz;
+                inset = guiTexture.pixelInset;
+                inset.y = iPadStockReduceY;
+                guiTexture.pixelInset = inset;
                 iPadStockReduceW = 400;
-                ca = guiTexture.pixelInset;
-                ca.width = iPadStockReduceW;
-                guiTexture.pixelInset = ca;
+                inset = guiTexture.pixelInset;
+                inset.width = iPadStockReduceW;
+                guiTexture.pixelInset = inset;
                 iPadStockReduceH = 140;
-                cb = guiTexture.pixelInset;
-                cb.height = iPadStockReduceH;
-                guiTexture.pixelInset = cb;
+                inset = guiTexture.pixelInset;
+                inset.height = iPadStockReduceH;
+                guiTexture.pixelInset = inset;
             }
         }
         else
@@ -118,21 +95,21 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
             if ((iPhoneSettings.generation == iPhoneGeneration.iPhone6Plus) || (Screen.width == 1920))
             {
                 iPhone6plusReduce = -169f;
-                cc = guiTexture.pixelInset;
-                cc.x = iPhone6plusReduce;
-                guiTexture.pixelInset = cc;
+                inset = guiTexture.pixelInset;
+                inset.x = iPhone6plusReduce;
+                guiTexture.pixelInset = inset;
                 iPhone6plusReduceY = -490.1f;
-                cd = guiTexture.pixelInset;
-                cd.y = iPhone6plusReduceY;
-                guiTexture.pixelInset = cd;
+                inset = guiTexture.pixelInset;
+                inset.y = iPhone6plusReduceY;
+                guiTexture.pixelInset = inset;
                 iPhone6plusReduceW = 338f;
-                ce = guiTexture.pixelInset;
-                ce.width = iPhone6plusReduceW;
-                guiTexture.pixelInset = ce;
+                inset = guiTexture.pixelInset;
+                inset.width = iPhone6plusReduceW;
+                guiTexture.pixelInset = inset;
                 iPhone6plusReduceH = 118.3f;
-                cf = guiTexture.pixelInset;
-                cf.height = iPhone6plusReduceH;
-                guiTexture.pixelInset = cf;
+                inset = guiTexture.pixelInset;
+                inset.height = iPhone6plusReduceH;
+                guiTexture.pixelInset = inset;
             }
             else
             {
@@ -140,21 +117,21 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                 if ((iPhoneSettings.generation == iPhoneGeneration.iPhone6) || (Screen.width == 1334))
                 {
                     iPhone6Reduce = -117f;
-                    cg = guiTexture.pixelInset;
-                    cg.x = iPhone6Reduce;
-                    guiTexture.pixelInset = cg;
+                    inset = guiTexture.pixelInset;
+                    inset.x = iPhone6Reduce;
+                    guiTexture.pixelInset = inset;
                     iPhone6ReduceY = -339.3f;
-                    ch = guiTexture.pixelInset;
-                    ch.y = iPhone6ReduceY;
-                    guiTexture.pixelInset = ch;
+                    inset = guiTexture.pixelInset;
+                    inset.y = iPhone6ReduceY;
+                    guiTexture.pixelInset = inset;
                     iPhone6ReduceW = 234f;
-                    ci = guiTexture.pixelInset;
-                    ci.width = iPhone6ReduceW;
-                    guiTexture.pixelInset = ci;
+                    inset = guiTexture.pixelInset;
+                    inset.width = iPhone6ReduceW;
+                    guiTexture.pixelInset = inset;
                     iPhone6ReduceH = 81.9f;
-                    cj = guiTexture.pixelInset;
-                    cj.height = iPhone6ReduceH;
-                    guiTexture.pixelInset = cj;
+                    inset = guiTexture.pixelInset;
+                    inset.height = iPhone6ReduceH;
+                    guiTexture.pixelInset = inset;
                 }
                 else
                 {
@@ -162,21 +139,21 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                     if ((iPhoneSettings.generation == iPhoneGeneration.iPad2Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPadMini1Gen))
                     {
                         iPad2Reduce = -100;
-                        ck = guiTexture.pixelInset;
-                        ck.x = iPad2Reduce;
-                        guiTexture.pixelInset = ck;
+                        inset = guiTexture.pixelInset;
+                        inset.x = iPad2Reduce;
+                        guiTexture.pixelInset = inset;
                         iPad2ReduceY = -335;
-                        cl = guiTexture.pixelInset;
-                        cl.y = iPad2ReduceY;
-                        guiTexture.pixelInset = cl;
+                        inset = guiTexture.pixelInset;
+                        inset.y = iPad2ReduceY;
+                        guiTexture.pixelInset = inset;
                         iPad2ReduceW = 200;
-                        cm = guiTexture.pixelInset;
-                        cm.width = iPad2ReduceW;
-                        guiTexture.pixelInset = cm;
+                        inset = guiTexture.pixelInset;
+                        inset.width = iPad2ReduceW;
+                        guiTexture.pixelInset = inset;
                         iPad2ReduceH = 70;
-                        cn = guiTexture.pixelInset;
-                        cn.height = iPad2ReduceH;
-                        guiTexture.pixelInset = cn;
+                        inset = guiTexture.pixelInset;
+                        inset.height = iPad2ReduceH;
+                        guiTexture.pixelInset = inset;
                     }
                     else
                     {
@@ -185,21 +162,21 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                         if ((iPhoneSettings.generation == iPhoneGeneration.iPhone5) || (Screen.width == 1136))
                         {
                             iPhoneRetinaReduce = -100;
-                            co = guiTexture.pixelInset;
-                            co.x = iPhoneRetinaReduce;
-                            guiTexture.pixelInset = co;
+                            inset = guiTexture.pixelInset;
+                            inset.x = iPhoneRetinaReduce;
+                            guiTexture.pixelInset = inset;
                             iPhoneRetinaReduceY = -290;
-                            cp = guiTexture.pixelInset;
-                            cp.y = iPhoneRetinaReduceY;
-                            guiTexture.pixelInset = cp;
+                            inset = guiTexture.pixelInset;
+                            inset.y = iPhoneRetinaReduceY;
+                            guiTexture.pixelInset = inset;
                             iPhoneRetinaReduceW = 200;
-                            cq = guiTexture.pixelInset;
-                            cq.width = iPhoneRetinaReduceW;
-                            guiTexture.pixelInset = cq;
+                            inset = guiTexture.pixelInset;
+                            inset.width = iPhoneRetinaReduceW;
+                            guiTexture.pixelInset = inset;
                             iPhoneRetinaReduceH = 70;
-                            cr = guiTexture.pixelInset;
-                            cr.height = iPhoneRetinaReduceH;
-                            guiTexture.pixelInset = cr;
+                            inset = guiTexture.pixelInset;
+                            inset.height = iPhoneRetinaReduceH;
+                            guiTexture.pixelInset = inset;
                         }
                         else
                         {
@@ -208,21 +185,21 @@ public class GUI_FLIR_heading_frame : MonoBehaviour
                             if ((iPhoneSettings.generation == iPhoneGeneration.iPhone4) || (iPhoneSettings.generation == iPhoneGeneration.iPhone4S) || (iPhoneSettings.generation == iPhoneGeneration.iPodTouch4Gen) || (iPhoneSettings.generation == iPhoneGeneration.iPodTouch5Gen) || (Screen.width == 960))
                             {
                                 iPhoneRetinaStockReduce = -100;
-                                ck = guiTexture.pixelInset;
-                                ck.x = iPhoneRetinaStockReduce;
-                                guiTexture.pixelInset = ck;
+                                inset = guiTexture.pixelInset;
+                                inset.x = iPhoneRetinaStockReduce;
+                                guiTexture.pixelInset = inset;
                                 iPhoneRetinaStockReduceY = -290;
-                                cl = guiTexture.pixelInset;
-                                cl.y = iPhoneRetinaStockReduceY;
-                                guiTexture.pixelInset = cl;
+                                inset = guiTexture.pixelInset;
+                                inset.y = iPhoneRetinaStockReduceY;
+                                guiTexture.pixelInset = inset;
                                 iPhoneRetinaStockReduceW = 200;
-                                cm = guiTexture.pixelInset;
-                                cm.width = iPhoneRetinaStockReduceW;
-                                guiTexture.pixelInset = cm;
+                                inset = guiTexture.pixelInset;
+                                inset.width = iPhoneRetinaStockReduceW;
+                                guiTexture.pixelInset = inset;
                                 iPhoneRetinaStockReduceH = 70;
-                                cn = guiTexture.pixelInset;
-                                cn.height = iPhoneRetinaStockReduceH;
-                                guiTexture.pixelInset = cn;
+                                inset = guiTexture.pixelInset;
+                                inset.height = iPhoneRetinaStockReduceH;
+                                guiTexture.pixelInset = inset;
                             }
                         }
                     }
