@@ -160,16 +160,13 @@ namespace TELREVIK.Core
                 }
             }
             
-            if(_mainThreadCurrentActions.Count > 0)
+            // Each action leaves the list before it runs. If one throws, it does not run again,
+            // and the actions after it run next frame.
+            while(_mainThreadCurrentActions.Count > 0)
             {
-                // Each action leaves the list before it runs. If one throws, it does not run
-                // again, and the actions after it run next frame.
-                while(_mainThreadCurrentActions.Count > 0)
-                {
-                    var action = _mainThreadCurrentActions[0];
-                    _mainThreadCurrentActions.RemoveAt(0);
-                    action();
-                }
+                var action = _mainThreadCurrentActions[0];
+                _mainThreadCurrentActions.RemoveAt(0);
+                action();
             }
         }
         
