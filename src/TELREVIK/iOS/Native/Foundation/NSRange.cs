@@ -27,7 +27,7 @@ namespace TELREVIK.iOS.Native.Foundation
 		{
 			// Shifting length's hash by 2 keeps swapped pairs apart: (1,2) hashes to 1^8=9, while
 			// (2,1) hashes to 2^4=6.
-			return (this.location.GetHashCode()<<0) ^ (this.length.GetHashCode()<<2);
+			return this.location.GetHashCode() ^ (this.length.GetHashCode()<<2);
 		}
 		
 		public override bool Equals(object other)
